@@ -1,0 +1,63 @@
+/*
+ * A particle gets a random scale, lifetime and ceiling speed, then rises faster each frame while
+ * it shrinks, and destroys itself when its time runs out.
+ */
+using UnityEngine;
+
+public class particleScript : MonoBehaviour {
+
+	float ay=0.0f;
+	float maxY=3.0f;
+	float addY=0.2f;
+	float s=0.0f;
+	float t=0f;
+	UISprite sprite;
+
+	// Use this for initialization
+	void Start () {
+		sprite = GetComponent<UISprite> ();
+		int r = Random.Range (1,101);
+
+		ay = 0.0f;
+
+		r = Random.Range (1,9);
+		// r = 1–8 gives a scale from 0.367 to 0.833.
+		s = 0.3f + r/15f;
+		this.transform.localScale = new Vector3(s,s,1);
+		
+		r = Random.Range (1,32);
+		// Lifetime is 0.625 to 4.375 s.
+		t = 4.5f - r/8f;
+		
+		r = Random.Range (1,16);
+		maxY = 3.0f + r/8f;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (t > 0) {
+			t-=Time.deltaTime;
+		} else {
+			Destroy(this.gameObject);
+			return;
+		}
+
+		this.transform.localPosition += new Vector3 (0,ay,0);
+
+		if(s>0){
+			s-=0.005f;
+			this.transform.localScale = new Vector3(s,s,1);
+		}
+
+		ay+=addY;
+
+		// The speed grows by 0.2 per frame and, once it reaches 3, jumps to maxY.
+		if (ay>=3.0f) {
+			ay=maxY;
+		}	
+	}
+
+	void remove(){
+		Destroy(this.gameObject);
+	}
+}
