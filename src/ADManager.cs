@@ -214,6 +214,7 @@ public class ADManager : MonoBehaviour {
 	void AdcoloySuccess(){
 
 		onGiftPopup (ADMode.Adcoloy);
+		_ad = null;
 		videoBtn.SetActive (false);
 		// Clears the spent ad and requests the next one after a delay, and CheckBtn re-shows the
 		// button when it loads.

@@ -396,8 +396,8 @@ public class Bubble : MonoBehaviour
 
 	public void GetRandomColor ()
 	{
-		// The upper bound is exclusive, so this picks Color1 through Color7 and never Color8.
-		int randomNum = Random.Range (1, maxNormalColorType);
+		// The upper bound is exclusive, so this picks Color1 through Color8.
+		int randomNum = Random.Range (1, maxNormalColorType + 1);
 		setImg (randomNum);
 	}
 
@@ -604,7 +604,7 @@ public class Bubble : MonoBehaviour
 		imgNum++;
 
 		if (imgNum == 5) {
-			imgNum = 1;
+			imgNum = 0;
 			slimeMotionImg.enabled = false;
 			setImg (18);
 		} else {

@@ -233,9 +233,9 @@ public class GameManager : MonoBehaviour {
         checkBubbleBombCount();
 
         shootCount++;
-        // In NULL-mission levels the ceiling drops one row every mCount shots. Rect, end line,
+        // In NONE-mission levels the ceiling drops one row every mCount shots. Rect, end line,
         // bounds, grid and live effects all move together by the same distance.
-        if (MissionData.m_type == MissionData.MissionType.NULL && MissionData.mCount == shootCount)
+        if (MissionData.m_type == MissionData.MissionType.NONE && MissionData.mCount == shootCount)
         {
             shootCount = 0;
             float y;
@@ -1445,7 +1445,7 @@ public class GameManager : MonoBehaviour {
 			return;
 		} 
 
-        if (MissionData.m_type != MissionData.MissionType.NULL) {
+        if (MissionData.m_type != MissionData.MissionType.NONE) {
             if (MissionData.mCount == 0) {
                 if (MissionData.m_type.Equals ( MissionData.MissionType.SHOOT)) {
                     continueType = 1;

@@ -245,7 +245,8 @@ public class MenuManager : MonoBehaviour {
 		}
 
 		if( cloudsetCount != 0 ) {
-			for( int i=0; i<cloudsetCount; i++ ) {
+			// A newly unlocked cloud stays for its lift; OnCloudEvent closes it afterwards.
+			for( int i=0; i<(cloudsetCount != Vars.cloudEvent ? cloudsetCount-1 : cloudsetCount); i++ ) {
 				cloudPanel[i].CloseCloud();
 			}
 

@@ -51,8 +51,8 @@ public class ladyBugAni : MonoBehaviour {
 		Vector3 p = new Vector3 (-336f, 635f, 0.0f);
 
 		if (Vars.AppSize < 1f) {
-			// x is negated and scaled, so an AppSize of 0.8 gives (268.8, 635).
-			p = new Vector3(-p.x * Vars.AppSize, p.y, 0f);
+			// x is scaled, so an AppSize of 0.8 gives (-268.8, 635).
+			p = new Vector3(p.x * Vars.AppSize, p.y, 0f);
 		}
 
 		float num1=Mathf.Atan2(this.transform.localPosition.y - p.y, this.transform.localPosition.x - p.x);

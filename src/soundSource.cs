@@ -2,8 +2,8 @@
  * Holds the game's audio clips as serialized fields and gives them out by string key. On Awake the
  * component stores itself in Vars.sound and marks its GameObject to survive scene loads, so other
  * scripts reach it through Vars.sound. getSnd compares the requested name with each key in turn
- * and returns the clip stored in the field of that name. Any name it does not know, including
- * "snd_btn", which has no entry, returns snd_shoot. Keys are case-sensitive: "snd_Clear" and
+ * and returns the clip stored in the field of that name. Any name it does not know returns
+ * snd_shoot. Keys are case-sensitive: "snd_Clear" and
  * "snd_char_clear" are distinct entries.
  */
 using UnityEngine;
@@ -138,6 +138,7 @@ public class soundSource : MonoBehaviour {
 		if(name == "snd_fire") result = snd_fire;
 		if(name == "snd_rainbow") result = snd_rainbow;
 		if(name == "snd_thunder") result = snd_thunder;
+		if(name == "snd_btn") result = snd_btn;
 		if(name == "snd_win") result = snd_win;
 		if(name == "snd_lose") result = snd_lose;
 		if(name == "snd_Clear") result = snd_Clear;

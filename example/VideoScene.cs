@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static partial class Setup {
+
+	public static void Video() {
+		Sounds();
+	}
+}

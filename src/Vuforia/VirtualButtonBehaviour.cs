@@ -1,0 +1,11 @@
+/*
+ * Concrete virtual-button component created by the component factory; adds nothing to its base.
+ */
+using UnityEngine;
+
+namespace Vuforia
+{
+    public class VirtualButtonBehaviour : VirtualButtonAbstractBehaviour
+    {
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the Unity engine: Screen (768x1280 portrait unless UNITY_SCREEN=WxH says otherwise).
+using System;
+
+namespace UnityEngine {
+	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+
+	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+
+	public static class Screen {
+		static int[] size;
+		static int[] Size {
+			get {
+				if (size == null) {
+					string[] s = (Environment.GetEnvironmentVariable("UNITY_SCREEN") ?? "768x1280").Split('x');
+					size = new[] { int.Parse(s[0]), int.Parse(s[1]) };
+				}
+				return size;
+			}
+		}
+		public static int width { get { return Size[0]; } }
+		public static int height { get { return Size[1]; } }
+		public static float dpi = 320f;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
+		public static void SetResolution(int w, int h, bool fullscreen) { size = new[] { w, h }; }
+	}
+}

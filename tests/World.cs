@@ -1,0 +1,32 @@
+// Test helper: one static world, as the game has; tests load scenes through the example's setups.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class World {
+
+	static World() {
+		Engine.PrefsPath = Path.Combine(Path.GetTempPath(), "bubble-tests-prefs-" + System.Environment.ProcessId + ".txt");
+		Setup.RegisterScenes();
+	}
+
+	// Fresh saved state, then the scene, then a few frames so Start has run.
+	public static void Load(string scene, bool clearPrefs = true) {
+		if( clearPrefs ) PlayerPrefs.DeleteAll();
+		Engine.LoadScene(scene);
+		Engine.Run(0.1f);
+		Engine.Lines.Clear();
+	}
+
+	public static void Send(string target, string method, string arg = null) {
+		Program.Send(target, method, arg);
+		Engine.Step();
+	}
+
+	public static T Find<T>(string name) where T : Component {
+		GameObject go = Program.Find(name);
+		return go == null ? null : go.GetComponent<T>();
+	}
+}
