@@ -232,25 +232,26 @@ public static partial class Setup {
 		foreach( GameObject p in new[] { m.stageSelectPanel, m.shopPanel, m.itemPanel, m.roulletPanel, m.treasurePanel,
 				m.levelUpPanel, m.helpPanel, m.exitPanel, m.notEnoughPanel, m.playVideoPanel, m.rewardPanel } )
 			p.SetActive(false);
-	}
 
-	static GameObject Anim(string name, GameObject parent) {
-		GameObject go = Make(name, parent);
-		go.AddComponent<Animation>();
-		return go;
-	}
 
-	static UILabel Localized(string name, GameObject parent) {
-		UILabel label = Make<UILabel>(name, parent);
-		label.gameObject.AddComponent<UILocalize>();
-		return label;
-	}
+		GameObject Anim(string name, GameObject parent) {
+			GameObject go = Make(name, parent);
+			go.AddComponent<Animation>();
+			return go;
+		}
 
-	// An NGUI button: a click sends method to target.
-	static GameObject Button(string name, GameObject parent, GameObject target, string method) {
-		UIButtonMessage b = Make<UIButtonMessage>(name, parent);
-		b.target = target;
-		b.functionName = method;
-		return b.gameObject;
+		UILabel Localized(string name, GameObject parent) {
+			UILabel label = Make<UILabel>(name, parent);
+			label.gameObject.AddComponent<UILocalize>();
+			return label;
+		}
+
+		// An NGUI button: a click sends method to target.
+		GameObject Button(string name, GameObject parent, GameObject target, string method) {
+			UIButtonMessage b = Make<UIButtonMessage>(name, parent);
+			b.target = target;
+			b.functionName = method;
+			return b.gameObject;
+		}
 	}
 }

@@ -41,6 +41,7 @@ public static class Program {
 		case "vars": Console.Write(ShowVars()); break;
 		case "scene": Console.WriteLine("scene: " + Application.loadedLevelName); break;
 		case "target": Setup.SetTarget(p[1] == "found"); Engine.Step(); break;
+		case "pinch": Engine.ExtraTouches.Clear(); if( p[1] != "off" ) Engine.ExtraTouches.Add(new Vector2(float.Parse(p[1]), float.Parse(p[2]))); Engine.Step(); break;
 		default: Console.WriteLine("unknown command: " + p[0]); break;
 		}
 	}
@@ -108,6 +109,11 @@ public static class Program {
 		if( label != null && !string.IsNullOrEmpty(label.text) ) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
 		UISprite sprite = t.GetComponent<UISprite>();
 		if( sprite != null && !string.IsNullOrEmpty(sprite.spriteName) ) sb.Append(" [").Append(sprite.spriteName).Append(']');
+		Renderer r = t.GetComponent<Renderer>();
+		if( r != null && !r.enabled ) sb.Append(" (hidden)");
+		Animator a = t.GetComponent<Animator>();
+		if( a != null && a.stateName != null ) sb.Append(" <").Append(a.stateName).Append('>');
+		if( t.localScale != Vector3.one ) sb.AppendFormat(" x{0:0.##}", t.localScale.x);
 		sb.Append('\n');
 		for( int i = 0; i < t.childCount; i++ ) ShowTree(t.GetChild(i), depth + 1, sb);
 	}

@@ -2,7 +2,6 @@
 // between them, prefabs, and the objects the code finds by name. Blank placeholders fill the rest.
 using System;
 using UnityEngine;
-using Vuforia;
 
 public static partial class Setup {
 
@@ -42,8 +41,4 @@ public static partial class Setup {
 		title.bg = Make<UITexture>("bg", title.gameObject);
 	}
 
-	public static void SetTarget(bool found) {
-		foreach( TrackableBehaviour t in UnityEngine.Object.FindObjectsOfType<TrackableBehaviour>() )
-			t.SetStatus(found ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
-	}
 }

@@ -8,7 +8,7 @@ public class Misc {
 
 	public static Vector3 IndexToPosition(LBRect rect, Index idx, int z) {
 		float x = rect.x + G.radius + idx.col * 2 * G.radius;
-		if (idx.row % 2 == 1) {
+		if (idx.row % 2 != 0) {
 			x += G.radius;
 		}
 		float y = rect.y - G.radius - idx.row * Mathf.Sqrt(3) * G.radius;
