@@ -32,7 +32,7 @@ public static partial class Setup {
 
 	public static void Title() {
 		Sounds();
-		Make<GPGSManager>("GPGSManager");
+		if( UnityEngine.Object.FindObjectOfType<GPGSManager>() == null ) Make<GPGSManager>("GPGSManager");
 		TitleManager title = Make("UI Root").AddComponent<TitleManager>();
 		title.exitPanel = Make("Panel_exit", title.gameObject, false);
 		title.loadingPanel = Make("Panel_loading", title.gameObject);

@@ -218,7 +218,8 @@ namespace UnityEngine {
 		// calls method with value (or none); returns its result; false when there is no such method
 		internal static object CallWith(MonoBehaviour b, string method, object value, bool logMissing) {
 			MethodInfo[] ms = Methods(b.GetType(), method);
-			MethodInfo one = ms.FirstOrDefault(m => m.GetParameters().Length == 1), none = ms.FirstOrDefault(m => m.GetParameters().Length == 0);
+			MethodInfo one = ms.FirstOrDefault(m => m.GetParameters().Length == 1 && value != null && m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+				?? ms.FirstOrDefault(m => m.GetParameters().Length == 1), none = ms.FirstOrDefault(m => m.GetParameters().Length == 0);
 			if (one == null && none == null) {
 				if (logMissing) Log("log: error: Trying to Invoke method: " + b.GetType().Name + "." + method + " couldn't be called.");
 				return false;

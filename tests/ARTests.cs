@@ -1,0 +1,67 @@
+// The AR scene, the Vuforia glue, the Android callbacks and the web view.
+using UnityEngine;
+using Vuforia;
+using Xunit;
+
+public class ARTests {
+
+	[Fact]
+	public void FoundTargetShowsTheModelAndSpeaksLostHidesIt() {
+		World.Load("ARTest");
+		Renderer model = Program.Find("pororo").GetComponent<Renderer>();
+		Assert.False(model.enabled);
+		Setup.SetTarget(true);
+		Assert.True(model.enabled);
+		Assert.Contains("tts: 안녕하세요", Engine.Lines);
+		Setup.SetTarget(false);
+		Assert.False(model.enabled);
+	}
+
+	[Fact]
+	public void PinchScalesUpToItsLimitAndTapPlaysAnAnimation() {
+		World.Load("ARTest");
+		Setup.SetTarget(true);
+		Transform model = Program.Find("pororo").transform;
+		Engine.SetPointer(384, 640, true);
+		Engine.ExtraTouches.Add(new Vector2(400, 700));
+		Engine.Step();
+		for( int i = 0; i < 60; i++ ) {
+			Engine.ExtraTouches[0] = new Vector2(400, 700 + i * 5);
+			Engine.Step();
+		}
+		Assert.InRange(model.localScale.x, 4f, 4.5f);
+		Engine.ExtraTouches.Clear();
+		Engine.SetPointer(384, 640, false);
+		Engine.Step();
+		Program.Run("tap 384 640");
+		Assert.NotNull(model.GetComponent<Animator>().stateName);
+	}
+
+	[Fact]
+	public void FactoryIsInstalledAndCreatesTheGamesBehaviours() {
+		World.Load("ARTest");
+		GameObject go = Setup.Make("target");
+		Assert.IsType<ImageTargetBehaviour>(BehaviourComponentFactory.Instance.AddImageTargetBehaviour(go));
+		Assert.IsType<VuMarkBehaviour>(BehaviourComponentFactory.Instance.AddVuMarkBehaviour(go));
+		Assert.IsType<VuforiaConfiguration>(BehaviourComponentFactory.Instance.CreateVuforiaConfiguration());
+		Assert.Null(Program.Find("ImageTarget").GetComponent<MeshRenderer>());   // turned off at Awake
+	}
+
+	[Fact]
+	public void CallbackProxyForwardsWhatJavaSends() {
+		InternetCallback cb = new InternetCallback();
+		int strength = 0, diff = 0;
+		cb.OnWifiSignalStrengthChange = (s, d) => { strength = s; diff = d; };
+		cb.Invoke("onWifiSignalStrengthChange", new object[] { 4, -1 });
+		Assert.Equal(4, strength);
+		Assert.Equal(-1, diff);
+	}
+
+	[Fact]
+	public void WebViewOpensItsPageCentred() {
+		World.Load("Title");
+		Setup.Make<WebViewScript>("ad");
+		Assert.Contains(Engine.Lines, l => l.StartsWith("webview: load http://game.example/gamead/index.aspx?device=AOS"));
+		Assert.Contains("webview: margins 192 376 192 474", Engine.Lines);
+	}
+}
