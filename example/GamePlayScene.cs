@@ -118,6 +118,7 @@ public static partial class Setup {
 		ui.myGoldTxt = Make<UILabel>("gold", Make<UISprite>("goldBox", buy).gameObject);
 		ui.itemPriceTxt = Make<UILabel>("price", Make<UISprite>("priceBox", buy).gameObject);
 		ui.completePanelTxt = Localized("completeTxt", ui.completePanel = Make("Panel_complete", o, false));
+		ui.loadingPanel = Make("Panel_loading", o, false);
 
 		GameObject notEnough = Make("Panel_notEnough", o, false);
 		Panel_notEnough ne = notEnough.AddComponent<Panel_notEnough>();

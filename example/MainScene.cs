@@ -166,8 +166,9 @@ public static partial class Setup {
 			TreasureBoxShake b = tr.boxs[i] = Anim("box" + (i + 1), tr.gameObject).AddComponent<TreasureBoxShake>();
 			b.transform.localPosition = new Vector3(-200 + 200 * i, 0, 0);
 			Make("openEffect", b.gameObject, false);
-			Make<UISprite>("item", b.gameObject).gameObject.AddComponent<TweenScale>().enabled = false;
-			b.transform.GetChild(1).gameObject.SetActive(false);
+			GameObject item = Make("item", b.gameObject, false);
+			item.AddComponent<UISprite>();
+			item.AddComponent<TweenScale>().enabled = false;
 			Make("cover", b.gameObject);
 			b.blankSprite = Make<UISprite>("blank", b.gameObject);
 			b.bombEffect = bomb;
@@ -232,7 +233,6 @@ public static partial class Setup {
 		foreach( GameObject p in new[] { m.stageSelectPanel, m.shopPanel, m.itemPanel, m.roulletPanel, m.treasurePanel,
 				m.levelUpPanel, m.helpPanel, m.exitPanel, m.notEnoughPanel, m.playVideoPanel, m.rewardPanel } )
 			p.SetActive(false);
-
 
 		GameObject Anim(string name, GameObject parent) {
 			GameObject go = Make(name, parent);

@@ -89,9 +89,10 @@ public class ADManager : MonoBehaviour {
 		AdColony.Ads.OnRewardGranted += (zoneId,success,name,amount) => {
 			
 			
-			if(success){
+			if(success && this != null){
 
-				// Only a successful reward grants gold. A failed or skipped view leaves the button
+				// Only a successful reward grants gold, once: the SDK keeps the handlers of the ADManagers
+				// of earlier scenes, which are destroyed. A failed or skipped view leaves the button
 				// state to the next request.
 				GetInstance.Invoke ("AdcoloySuccess",0.3f);
 			}

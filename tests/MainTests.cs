@@ -7,7 +7,10 @@ using Xunit;
 
 public class MainTests : IDisposable {
 
-	public MainTests() { Engine.Rethrow = true; Vars.repayStage = 0; }
+	public MainTests() {
+		Engine.Rethrow = true;
+		Vars.repayStage = 0;
+	}
 	public void Dispose() { Engine.Rethrow = false; }
 
 	// Saved state first (every key the scene reads), then the Main scene.

@@ -7,7 +7,9 @@ using Xunit;
 
 public static class World {
 
-	static World() {
+	// Before any test touches PlayerPrefs: the tests keep their own file.
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Init() {
 		Engine.PrefsPath = Path.Combine(Path.GetTempPath(), "bubble-tests-prefs-" + System.Environment.ProcessId + ".txt");
 		Setup.RegisterScenes();
 	}
