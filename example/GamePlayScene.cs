@@ -36,9 +36,9 @@ public static partial class Setup {
 		gm.thunderEffect = Prefab("thunderEffect", typeof(UISprite), typeof(Eff_Thunder));
 		gm.fireBallEffect = PopEffect("fireBall", 0);
 		gm.timeBoomEffect = Prefab("timeBoom", typeof(timeBombEffect));
-		BoomEffect boom = gm.timeBoomEffect.AddComponent<BoomEffect>();
+		BoomEffect boom = Make<BoomEffect>("boom", gm.timeBoomEffect);   // it destroys its own object when its frames end
 		boom.img = Tex(5);
-		boom.boomImg = Make<UITexture>("img", gm.timeBoomEffect);
+		boom.boomImg = boom.gameObject.AddComponent<UITexture>();
 		gm.tailEffect = Prefab("tail", typeof(TweenPosition), typeof(TailEffet));
 		gm.tailEffect.GetComponent<TweenPosition>().enabled = false;
 		Make("star", gm.tailEffect).AddComponent<Animator>();
@@ -57,7 +57,7 @@ public static partial class Setup {
 		gm.shooter = BubbleObj(Make("shooter", shooters));
 		gm.next = BubbleObj(Make("next", shooters));
 		gm.cannon = Make<CannonScript>("cannon", root);
-		gm.cannon.transform.localPosition = new Vector3(0, -400, 0);
+		gm.cannon.transform.localPosition = new Vector3(0, -490, 0);   // where its dots are tested against the bubbles
 		gm.cannon.gameObject.SetActive(false);
 		gm.cannon._grid = grid;
 		gm.cannon.points = new UISprite[20];
@@ -95,22 +95,24 @@ public static partial class Setup {
 		Panel_GameUI ui = Make<Panel_GameUI>("Panel_GameUI", root);
 		GameObject o = ui.gameObject;
 		ui.manager = gm;
-		ui.scoerLabel = Make<UILabel>("score", o);
-		ui.skullLabel = Make<UILabel>("skull", o);
-		ui.star_1 = Star("star_1", o); ui.star_2 = Star("star_2", o); ui.star_3 = Star("star_3", o);
-		ui.targetImg = Make<UISprite>("targetImg", o);
+		// the groups set to a narrow screen's width (Panel_GameUI.Start): score, mission, items, pause
+		GameObject top = Make("top", o), mission = Make("mission", o), items = Make("items", o);
+		ui.repos = new[] { top, mission, items, Btn("btn_pause", o) };
+		ui.scoerLabel = Make<UILabel>("score", top);
+		ui.skullLabel = Make<UILabel>("skull", top);
+		ui.star_1 = Star("star_1", top); ui.star_2 = Star("star_2", top); ui.star_3 = Star("star_3", top);
+		ui.targetImg = Make<UISprite>("targetImg", mission);
 		ui.targetImg.gameObject.AddComponent<Animation>();
-		ui.totlaCount = Make<UILabel>("bugCount", o);
-		ui.bubbleCount = Make<UILabel>("stageNo", o);
-		ui.stageTxt = Make<UILabel>("stageTxt", o);
-		ui.modeCountTxt = Make<UILabel>("count", Make("modeCount", o));
-		ui.item_1 = Make<UILabel>("item_1", o); ui.item_2 = Make<UILabel>("item_2", o);
-		ui.item_3 = Make<UILabel>("item_3", o); ui.item_4 = Make<UILabel>("item_4", o);
-		ui.bombImg = Make<UISprite>("bombImg", o);
+		ui.totlaCount = Make<UILabel>("bugCount", mission);
+		ui.bubbleCount = Make<UILabel>("stageNo", mission);
+		ui.stageTxt = Make<UILabel>("stageTxt", mission);
+		ui.modeCountTxt = Make<UILabel>("count", Make("modeCount", mission));
+		ui.item_1 = Make<UILabel>("item_1", items); ui.item_2 = Make<UILabel>("item_2", items);
+		ui.item_3 = Make<UILabel>("item_3", items); ui.item_4 = Make<UILabel>("item_4", items);
+		ui.bombImg = Make<UISprite>("bombImg", items);
 		Make<UISprite>("bomb", ui.bombImg.gameObject);
 		ui.shooter = Make("gunner", o);
 		foreach( string part in new[] { "LeftEye", "RightEye", "Mouth" } ) Make<UISprite>(part, ui.shooter);
-		Btn("btn_pause", o);
 		GameObject buy = Make("buyItemPanel", o);
 		ui.buyItemScriptPanel = buy;
 		ui.buyItemName = Make<UILabel>("name", buy);

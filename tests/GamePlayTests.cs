@@ -21,6 +21,7 @@ public class GamePlayTests : IDisposable {
 	// A fresh save on the given stage (past the tutorials and achievements).
 	static void Fresh(int stage) {
 		PlayerPrefs.DeleteAll();
+		Vars.snd = 1;
 		Vars.clearStage = Vars.myGold = Vars.myKey = Vars.mySkull = 0;
 		Vars.myItem_0 = Vars.myItem_1 = Vars.myItem_2 = Vars.myItem_3 = 0;
 		Array.Clear(Vars.score, 0, Vars.score.Length);
@@ -65,9 +66,9 @@ public class GamePlayTests : IDisposable {
 		Engine.Run(wait);
 	}
 
-	static int Count() {
+	static int Count(Func<Bubble, bool> match = null) {
 		int n = 0;
-		for( int i = 0; i < G.rows; i++ ) for( int j = 0; j < G.cols; j++ ) if( At(i, j) != null ) n++;
+		for( int i = 0; i < G.rows; i++ ) for( int j = 0; j < G.cols; j++ ) if( At(i, j) != null && (match == null || match(At(i, j))) ) n++;
 		return n;
 	}
 
@@ -77,10 +78,15 @@ public class GamePlayTests : IDisposable {
 	public void StageFromTheDataBuildsItsRowsAndTheModeCardShowsItsMission() {
 		Fresh(169);
 		Singleton<Levels>.Instance.Load();
+		string[] data = System.IO.File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", "levels.txt"));
+		string[] rows = data.SkipWhile(l => l != "#169").Skip(3).TakeWhile(l => l.Length > 0 && l[0] != '#').ToArray();
+		Assert.Equal(rows.Length, Levels.totalLine);
+		for( int i = 0; i < rows.Length; i++ )
+			Assert.Equal(rows[i], string.Join(" ", Enumerable.Range(0, G.cols - i % 2).Select(j => Levels.bubbls[i, j])));
 		World.Load("GamePlay", false);
 		Engine.Run(1);
 		Assert.Equal("MOVE", World.Find<UILabel>("missionName1").text);
-		Assert.Equal("28", World.Find<UILabel>("moveCount").text);
+		Assert.Equal(Levels.mission.Split(',')[1], World.Find<UILabel>("moveCount").text);   // a SHOOT stage: its shots
 		Engine.Run(6);
 		Assert.Null(GameObject.Find("Panel_showMode"));
 		Assert.Equal(MissionData.MissionType.SHOOT, MissionData.m_type);
@@ -94,11 +100,11 @@ public class GamePlayTests : IDisposable {
 				int type = code > 1000 ? code % 10 : code > 100 ? code - 100 : code;
 				Assert.Equal((Bubble.Type)type, b.type);
 				Assert.Equal(code > 1000, b.isBomb);
+				if( b.isBomb ) Assert.Equal((code / 10 % 100).ToString(), b.bombTxt.text);
 				Assert.Equal(code > 100 && code < 1000, b.isIce);
 				Assert.Equal(Misc.IndexToPosition(rect, new Index(i, j), 0), b.transform.localPosition);
 			}
 		}
-		Assert.Equal("13", At(4, 6).bombTxt.text);
 	}
 
 	[Fact]
@@ -181,9 +187,9 @@ public class GamePlayTests : IDisposable {
 		Assert.Equal(1, Vars.myKey);
 
 		World.Send("Panel_win", "next");
+		Assert.Equal(61, Vars.repayStage);
 		Engine.Run(0.5f);
 		Assert.Equal("Main", Application.loadedLevelName);
-		Assert.Equal(61, Vars.repayStage);
 		Vars.repayStage = 0;
 	}
 
@@ -225,7 +231,7 @@ public class GamePlayTests : IDisposable {
 	[Fact]
 	public void FireBurnsThroughUntilAThunderBubbleAndParksAfterTwoBounces() {
 		Play("[\"SHOOT\",10,\"CLEAR\",0]",
-			"3 . . . . 1 . . . . .",
+			". . . . . 1 . . . . 3",
 			". . . . . 1 . . . .",
 			". . . . . 11 . . . . .",
 			". . . . . 2 . . . .",
@@ -241,9 +247,11 @@ public class GamePlayTests : IDisposable {
 		Assert.Equal(3, Count());
 
 		World.Send("Panel_GameUI", "useItem", "item_3");
+		Engine.Lines.Clear();
 		Shoot(0, 300, -260, 4);   // low: off the right wall, off the left one, then it stops
+		Assert.Equal(2, Engine.Lines.Count(l => l.StartsWith("audio: snd_rebound")));
 		Assert.Equal(3, Count());
-		Assert.Equal(Bubble.Type.FIRE, gm.shooter.type == Bubble.Type.FIRE ? Bubble.Type.Color1 : Bubble.Type.FIRE);
+		Assert.Equal(0, PlayerPrefs.GetInt("myItem_2", -1));
 		Assert.Equal(new Vector3(0, -400, 0), gm.shooter.transform.localPosition);
 	}
 
@@ -272,10 +280,10 @@ public class GamePlayTests : IDisposable {
 	[Fact]
 	public void SlimeSpreadsToTheBubbleOnItsLeftAfterTenTurns() {
 		Play("[\"SHOOT\",30,\"CLEAR\",0]", "1 18 3 . . . . . . . .");
-		for( int shot = 1; shot <= 10; shot++ ) {
-			Shoot(5);   // one to the ceiling, one under it, and the third pops the three
-			Assert.Equal(shot == 10 ? Bubble.Type.SLIME : Bubble.Type.Color1, At(0, 0).type == Bubble.Type.SLIME ? Bubble.Type.SLIME : At(0, 0).type);
-		}
+		for( int shot = 1; shot <= 9; shot++ ) Shoot(5);   // one to the ceiling, one under it, and the third pops the three
+		Assert.Equal(Bubble.Type.Color1, At(0, 0).type);
+		Assert.Equal(3, Count());
+		Shoot(5);
 		Assert.Equal(Bubble.Type.SLIME, At(0, 0).type);
 		Assert.True(At(0, 0).isSlime);
 		Assert.False(At(0, 1).isSlime);
@@ -345,16 +353,26 @@ public class GamePlayTests : IDisposable {
 			". . . . 15 . . . . .");
 		Shoot(1, 69.8f, 125.6f, 2);
 		Assert.Equal(0, Count(r => r.type == Bubble.Type.TARGET));
-		Assert.True(gm.isWin || gm.gameEnd);
+		Assert.True(gm.gameEnd);
 		Engine.Run(12);
 		Assert.Equal(1, gm.gameUI.getBugCount);
-		Assert.Equal("1/1", World.Find<UILabel>("Panel_GameUI/bugCount").text);
+		Assert.Equal("1/1", World.Find<UILabel>("mission/bugCount").text);
 		Assert.True(Active("winPanel"));
 	}
 
-	static int Count(Func<Bubble, bool> match) {
-		int n = 0;
-		for( int i = 0; i < G.rows; i++ ) for( int j = 0; j < G.cols; j++ ) if( At(i, j) != null && match(At(i, j)) ) n++;
-		return n;
+	[Fact]
+	public void CatBombGaugeFillsFromFiveChainsAndItsBombBurnsOneBubble() {
+		Play("[\"SHOOT\",30,\"CLEAR\",0]", "3 . . . . . . . . . 3");
+		for( int shot = 1; shot <= 15; shot++ ) Shoot(5);   // five pops, three tails each
+		Assert.Equal(1f, gm.gameUI.bombGuage.fillAmount);
+		Assert.True(gm.gameUI.catBombReady.activeSelf);
+		Shoot(5);
+		Shoot(6);
+		World.Send("Panel_GameUI", "bombReady");
+		Assert.True(gm.shooter.isCatBoom);
+		Shoot(0);
+		Assert.Null(At(1, 4) ?? At(1, 5));
+		Assert.Equal(Bubble.Type.Color5, At(0, 5).type);
+		Assert.Equal(0f, gm.gameUI.bombGuage.fillAmount);
 	}
 }
