@@ -18,13 +18,8 @@ namespace UnityEngine
 			return default(T);
 		}
 		public void Call(string methodName, params object[] args) { Answer<object>(methodName); }
-		public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName);
-		public void CallStatic(string methodName, params object[] args) { Answer<object>(methodName); }
 		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(methodName);
-		public T Get<T>(string fieldName) => Answer<T>(fieldName);
 		public T GetStatic<T>(string fieldName) => Answer<T>(fieldName);
-		public void Set<T>(string fieldName, T val) { Engine.Log("android: " + className + " " + fieldName); }
-		public void SetStatic<T>(string fieldName, T val) { Engine.Log("android: " + className + " " + fieldName); }
 		public void Dispose() { }
 	}
 
@@ -35,8 +30,7 @@ namespace UnityEngine
 
 	public class AndroidJavaProxy
 	{
-		public readonly string javaInterfaceName;
-		public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
+		public AndroidJavaProxy(string javaInterface) { }
 		// What the Java side does when it calls the interface: run this object's method of that name.
 		public virtual AndroidJavaObject Invoke(string methodName, object[] args)
 		{
@@ -53,6 +47,4 @@ namespace UnityEngine
 			throw new Exception("No such proxy method: " + GetType().Name + "." + methodName + " with " + args.Length + " arguments");
 		}
 	}
-
-	public delegate void AndroidJavaRunnable();
 }

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: AnimationCurve, Keyframe.
-using System;
-
 namespace UnityEngine
 {
 	public struct Keyframe
@@ -13,11 +11,7 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
-		public WrapMode preWrapMode, postWrapMode;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
-		public int length => keys.Length;
-		public Keyframe this[int i] => keys[i];
-		public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { float s = (v1 - v0) / (t1 - t0); return new AnimationCurve(new Keyframe(t0, v0, 0, s), new Keyframe(t1, v1, s, 0)); }
 		public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
 		// Hermite between the two keys around t; clamped outside the keys.
 		public float Evaluate(float t)

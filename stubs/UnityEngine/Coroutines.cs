@@ -11,19 +11,15 @@ namespace UnityEngine {
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation = true;
-		public int priority;
 	}
 
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal IEnumerator it;
-		internal string method;
 		internal object wait;
 		internal float until;
 		internal int frame;
@@ -46,7 +42,7 @@ namespace UnityEngine {
 			}
 			frame = Time.frameCount;
 			wait = it.Current;
-			if (wait is IEnumerator) wait = Engine.StartRoutine(owner, (IEnumerator)wait, null);
+			if (wait is IEnumerator) wait = Engine.StartRoutine(owner, (IEnumerator)wait);
 			if (wait is WaitForSeconds) until = Time.time + ((WaitForSeconds)wait).seconds;
 			Coroutine child = wait as Coroutine;
 			if (child != null) { if (child.done) wait = null; else child.waiter = this; }

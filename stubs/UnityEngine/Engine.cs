@@ -47,7 +47,6 @@ namespace UnityEngine {
 			routines.RemoveAll(r => !r.owner);
 			invokes.RemoveAll(i => !i.owner);
 			Application.level = name;
-			Time.levelStart = Time.time;
 			Log("scene: " + name);
 			suspend = true;
 			try { Scenes[name](); Placeholders(); }
@@ -241,7 +240,7 @@ namespace UnityEngine {
 			object r;
 			try { r = m.Invoke(b, args); }
 			catch (TargetInvocationException e) { Report(e.InnerException); return null; }
-			if (r is IEnumerator && b is MonoBehaviour && m.ReturnType == typeof(IEnumerator) && args == null && m.Name == "Start") StartRoutine((MonoBehaviour)b, (IEnumerator)r, null);
+			if (r is IEnumerator && b is MonoBehaviour && m.ReturnType == typeof(IEnumerator) && args == null && m.Name == "Start") StartRoutine((MonoBehaviour)b, (IEnumerator)r);
 			return r;
 		}
 
@@ -260,13 +259,13 @@ namespace UnityEngine {
 				if (b == null || b.destroyed || Methods(b.GetType(), method).Length == 0) continue;
 				any = true;
 				object r = CallWith(b, method, value, false);
-				if (r is IEnumerator) StartRoutine(b, (IEnumerator)r, null);
+				if (r is IEnumerator) StartRoutine(b, (IEnumerator)r);
 			}
 			return any;
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator it, string method) {
-			Coroutine c = new Coroutine { owner = owner, it = it, method = method };
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator it) {
+			Coroutine c = new Coroutine { owner = owner, it = it };
 			if (!owner.gameObject.Live) { Log("log: error: Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!"); c.done = true; return c; }
 			routines.Add(c);
 			c.Advance();

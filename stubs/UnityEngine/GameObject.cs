@@ -9,16 +9,11 @@ namespace UnityEngine {
 	// layer names: Unity's built-in ones, and any other name gets the next free user layer (8..31)
 	public struct LayerMask {
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static int NameToLayer(string name) {
 			int i = names.IndexOf(name);
 			if (i < 0 && names.Count < 32 && !string.IsNullOrEmpty(name)) { names.Add(name); i = names.Count - 1; }
 			return i;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
-		public static int GetMask(params string[] layers) { int m = 0; foreach (string n in layers) { int i = NameToLayer(n); if (i >= 0) m |= 1 << i; } return m; }
 	}
 
 	public sealed class GameObject : Object {
@@ -30,7 +25,6 @@ namespace UnityEngine {
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true) { foreach (Type t in components) AddComponent(t); }
 		internal GameObject(string name, bool scene) {
 			this.name = name;
 			trans = new Transform();
@@ -43,7 +37,6 @@ namespace UnityEngine {
 		public bool activeSelf { get { return activeFlag; } }
 		public bool activeInHierarchy { get { return activeFlag && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); } }
 		internal bool Live { get { return inScene && !destroyed && activeInHierarchy; } }
-		public bool CompareTag(string t) { return tag == t; }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value) {
@@ -106,22 +99,9 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() { return comps.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type t) { return comps.FirstOrDefault(c => t.IsInstanceOfType(c)); }
-		public Component GetComponent(string type) { return comps.FirstOrDefault(c => c.GetType().Name == type || c.GetType().FullName == type); }
 		public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type t) { return comps.Where(c => t.IsInstanceOfType(c)).ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type t) { return (Component)Tree(false).SelectMany(g => g.comps).FirstOrDefault(c => t.IsInstanceOfType(c)); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Tree(includeInactive).SelectMany(g => g.comps.OfType<T>()).ToArray(); }
-		public T GetComponentInParent<T>() {
-			for (Transform t = trans; t != null; t = t.parent) {
-				if (!t.gameObject.activeInHierarchy) continue;
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 		internal IEnumerable<GameObject> Tree(bool includeInactive) {
 			if (!includeInactive && !activeInHierarchy) yield break;
 			yield return this;
@@ -136,18 +116,6 @@ namespace UnityEngine {
 			if (!Engine.Send(this, method, value) && options == SendMessageOptions.RequireReceiver)
 				Engine.Log("log: error: SendMessage " + method + " has no receiver on " + name);
 		}
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			bool any = false;
-			for (Transform t = trans; t != null; t = t.parent) any |= Engine.Send(t.gameObject, method, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Engine.Log("log: error: SendMessageUpwards " + method + " has no receiver on " + name);
-		}
-		public void SendMessageUpwards(string method, SendMessageOptions options) { SendMessageUpwards(method, null, options); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			bool any = false;
-			foreach (GameObject g in Tree(false).ToArray()) any |= Engine.Send(g, method, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Engine.Log("log: error: BroadcastMessage " + method + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, null, options); }
 
 		public static GameObject Find(string name) {
 			bool rooted = name.StartsWith("/");
@@ -160,8 +128,5 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 }

@@ -32,8 +32,6 @@ namespace UnityEngine {
 
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (!IsNull(o)) Engine.destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
-		public static void DestroyImmediate(Object o, bool allowAssets) { Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o) {
 			GameObject g = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
 			if (g != null) g.transform.root.gameObject.keep = true;
@@ -52,14 +50,11 @@ namespace UnityEngine {
 			return list.ToArray();
 		}
 
-		public static Object Instantiate(Object original) { return Clone(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, position, rotation); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
 		static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-		static Object Clone(Object original, Vector3? pos, Quaternion? rot) {
+		static Object Clone(Object original) {
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
 			if (src == null) {
@@ -73,8 +68,7 @@ namespace UnityEngine {
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			root.name = src.name + "(Clone)";
-			if (pos.HasValue) { root.transform.position = pos.Value; root.transform.rotation = rot.Value; }
-			else { root.transform.localPosition = src.transform.localPosition; root.transform.localRotation = src.transform.localRotation; }
+			root.transform.localPosition = src.transform.localPosition; root.transform.localRotation = src.transform.localRotation;
 			root.SetInScene(true);
 			root.Activate();
 			return (Object)map[original];

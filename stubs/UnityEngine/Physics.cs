@@ -10,22 +10,17 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
 		public Vector3 origin { get { return o; } set { o = value; } }
 		public Vector3 direction { get { return d; } set { d = value.normalized; } }
-		public Vector3 GetPoint(float distance) => o + d * distance;
 		public override string ToString() => "Origin: " + o + ", Dir: " + d;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
-		public float distance { get; set; }
-		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.GetComponent<Rigidbody>() : null;
 	}
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 		// The box tested by Physics.Raycast: size (scaled by the transform's localScale) around center.
 		internal virtual Vector3 boxCenter => Vector3.zero;
 		internal virtual Vector3 boxSize => Vector3.one;
@@ -54,25 +49,13 @@ namespace UnityEngine
 		internal override Vector3 boxSize => size;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		internal override Vector3 boxCenter => center;
-		internal override Vector3 boxSize => Vector3.one * radius * 2f;
-	}
-
 	public class Rigidbody : Component
 	{
-		public bool useGravity = true, isKinematic;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+		public bool useGravity = true;
 	}
 
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray) => Raycast(ray, out RaycastHit hit, float.PositiveInfinity);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
@@ -82,7 +65,7 @@ namespace UnityEngine
 			foreach (Collider c in Object.FindObjectsOfType<Collider>())
 				if (c.enabled && c.Hit(ray, out float d) && d <= best) {
 					best = d; found = true;
-					hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			return found;
 		}

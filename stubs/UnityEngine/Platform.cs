@@ -20,18 +20,10 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
 		public TextAsset(byte[] bytes) { data = bytes ?? new byte[0]; }
 		public string text => Encoding.UTF8.GetString(data);
-		public byte[] bytes => data;
 		public override string ToString() => text;
 	}
 
-	public class GUIStyle
-	{
-		public int fontSize;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) fontSize = other.fontSize; }
-	}
+	public class GUIStyle { }
 }

@@ -40,13 +40,9 @@ namespace UnityEngine {
 		}
 
 		public static void SetInt(string key, int v) { Set(key, v); }
-		public static void SetFloat(string key, float v) { Set(key, v); }
 		public static void SetString(string key, string v) { Set(key, v ?? ""); }
 		public static int GetInt(string key, int def = 0) { object v; return Data.TryGetValue(key, out v) && v is int ? (int)v : def; }
-		public static float GetFloat(string key, float def = 0) { object v; return Data.TryGetValue(key, out v) && v is float ? (float)v : def; }
 		public static string GetString(string key, string def = "") { object v; return Data.TryGetValue(key, out v) && v is string ? (string)v : def; }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
 		public static void DeleteAll() { Data.Clear(); Save(); }
 	}
 }

@@ -7,15 +7,9 @@ namespace UnityEngine
 	{
 		static int _seed = int.TryParse(Environment.GetEnvironmentVariable("UNITY_SEED"), out int s) ? s : Environment.TickCount;
 		static System.Random rng = new System.Random(_seed);
-		public static int seed { get { return _seed; } set { InitState(value); } }
-		public static void InitState(int seed) { _seed = seed; rng = new System.Random(seed); }
 		// int: max excluded; float: both ends included.
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static float Range(float min, float max) => min + (float)(rng.Next(0, 16777217) / 16777216.0) * (max - min);
-		public static float value => Range(0f, 1f);
-		public static Vector2 insideUnitCircle { get { Vector2 v; do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
 		public static Vector3 insideUnitSphere { get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
-		public static Vector3 onUnitSphere { get { Vector3 v; do v = insideUnitSphere; while (v.sqrMagnitude < 1e-4f); return v.normalized; } }
-		public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
 	}
 }

@@ -4,8 +4,6 @@ using System;
 namespace UnityEngine {
 	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-
 	public static class Screen {
 		static int[] size;
 		static int[] Size {
@@ -19,9 +17,6 @@ namespace UnityEngine {
 		}
 		public static int width { get { return Size[0]; } }
 		public static int height { get { return Size[1]; } }
-		public static float dpi = 320f;
-		public static int sleepTimeout = SleepTimeout.SystemSetting;
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
-		public static void SetResolution(int w, int h, bool fullscreen) { size = new[] { w, h }; }
 	}
 }

@@ -5,34 +5,22 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public enum UserState { Online = 0, OnlineAndAway = 1, OnlineAndBusy = 2, Offline = 3, Playing = 4 }
-
 	public interface IUserProfile
 	{
-		string userName { get; }
 		string id { get; }
-		bool isFriend { get; }
-		UserState state { get; }
 	}
 
 	public interface ILocalUser : IUserProfile
 	{
 		void Authenticate(Action<bool> callback);
-		void Authenticate(Action<bool, string> callback);
 		bool authenticated { get; }
-		bool underage { get; }
 	}
 
 	public class LocalUser : ILocalUser
 	{
 		public bool authenticated { get; set; }
 		public string id => authenticated ? "local-player" : "0";
-		public string userName => authenticated ? "Local Player" : "Uninitialized";
-		public bool isFriend => false;
-		public bool underage => false;
-		public UserState state => authenticated ? UserState.Online : UserState.Offline;
 		public void Authenticate(Action<bool> callback) { authenticated = true; if (callback != null) callback(true); }
-		public void Authenticate(Action<bool, string> callback) { authenticated = true; if (callback != null) callback(true, null); }
 	}
 }
 

@@ -1,33 +1,25 @@
-// Stand-in for the Unity engine: Texture, Texture2D, RenderTexture, TextureFormat, Material, Shader,
-// Renderer, MeshRenderer, SpriteRenderer, MeshFilter. They keep what is set; nothing is drawn.
+// Stand-in for the Unity engine: Texture, Texture2D, RenderTexture, TextureFormat, Material,
+// Renderer, MeshRenderer, MeshFilter. They keep what is set; nothing is drawn.
 using System.IO;
 using System.IO.Compression;
 
 namespace UnityEngine
 {
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode;
 	}
 
 	public class Texture2D : Texture
 	{
-		public TextureFormat format = TextureFormat.RGBA32;
-		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		// There is no screen to read: the texture stays black.
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public void Resize(int w, int h) { width = w; height = h; }
 		// A valid PNG of the texture's size, all black.
 		public byte[] EncodeToPNG()
 		{
@@ -58,25 +50,9 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
-		public int depth;
-		public RenderTexture() { }
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
 	}
 
-	public class Shader : Object
-	{
-		public static Shader Find(string name) => new Shader { name = name };
-	}
-
-	public class Material : Object
-	{
-		public Shader shader;
-		public Color color = Color.white;
-		public Texture mainTexture;
-		public Material() { }
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
-	}
+	public class Material : Object { }
 
 	public class Renderer : Component
 	{
@@ -85,18 +61,9 @@ namespace UnityEngine
 		public Material[] sharedMaterials { get { return mats; } set { mats = value ?? new Material[0]; } }
 		public Material[] materials { get { return mats; } set { sharedMaterials = value; } }
 		public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 	}
 
 	public class MeshRenderer : Renderer { }
-
-	public class SpriteRenderer : Renderer
-	{
-		public Color color = Color.white;
-		public bool flipX, flipY;
-	}
 
 	public class MeshFilter : Component { }
 }

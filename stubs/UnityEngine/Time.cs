@@ -3,14 +3,10 @@ namespace UnityEngine {
 	public static class Time {
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
 		public static float deltaTime { get { return 0.02f * timeScale; } }
-		public static float unscaledDeltaTime { get { return 0.02f; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
-		internal static float levelStart;
 
 		internal static void Advance() { frameCount++; time += deltaTime; unscaledTime += 0.02f; }
 	}

@@ -43,7 +43,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{
-			products.Add(new ProductDefinition(id, type));
+			products.Add(new ProductDefinition(id));
 			return this;
 		}
 	}
@@ -51,8 +51,7 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; private set; }
-		public ProductType type { get; private set; }
-		internal ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+		internal ProductDefinition(string id) { this.id = id; }
 	}
 
 	public class Product
