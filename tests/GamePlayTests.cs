@@ -5,13 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class GamePlayTests : IDisposable {
-
-	public GamePlayTests() {
-		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(World).TypeHandle);
-		Engine.Rethrow = true;
-	}
-	public void Dispose() { Engine.Rethrow = false; }
+public class GamePlayTests {
 
 	static GameManager gm { get { return UnityEngine.Object.FindObjectOfType<GameManager>(); } }
 	static BubbleGrid grid { get { return gm.GetComponent<BubbleGrid>(); } }

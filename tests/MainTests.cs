@@ -5,13 +5,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MainTests : IDisposable {
+public class MainTests {
 
 	public MainTests() {
-		Engine.Rethrow = true;
 		Vars.repayStage = 0;
 	}
-	public void Dispose() { Engine.Rethrow = false; }
 
 	// Saved state first (every key the scene reads), then the Main scene.
 	static void Open(params object[] kv) {

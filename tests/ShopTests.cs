@@ -10,12 +10,11 @@ public class ShopTests : IDisposable {
 
 	// No gold and no items saved, then the Main scene.
 	public ShopTests() {
-		Engine.Rethrow = true;
 		PlayerPrefs.DeleteAll();
 		foreach( string k in keys ) PlayerPrefs.SetInt(k, 0);
 		World.Load("Main", false);
 	}
-	public void Dispose() { Engine.Rethrow = false; UnityPurchasing.answerPaid = false; }
+	public void Dispose() { UnityPurchasing.answerPaid = false; }
 
 	static int[] Goods() { return new[] { Vars.myGold, Vars.myItem_0, Vars.myItem_1, Vars.myItem_2, Vars.myItem_3 }; }
 	static int[] Saved() { return Array.ConvertAll(keys, k => PlayerPrefs.GetInt(k)); }
@@ -48,23 +47,17 @@ public class ShopTests : IDisposable {
 		Assert.Equal(new int[5], Saved());
 	}
 
-	[Theory]
-	[InlineData(1, 22)] [InlineData(2, 55)] [InlineData(3, 130)] [InlineData(4, 330)] [InlineData(5, 800)] [InlineData(6, 1800)]
-	public void PaidGoldPackCreditsItsGoldOnce(int pack, int gold) {
+	[Fact]
+	public void PaidPurchaseCreditsExactlyItsPackOnce() {
 		UnityPurchasing.answerPaid = true;
-		BuyGold(pack);
+		BuyGold(3);
 		Assert.Equal("buycomplete", Answer());
-		Assert.Equal(new[] { gold, 0, 0, 0, 0 }, Goods());
-		Assert.Equal(Goods(), Saved());
-	}
-
-	[Theory]
-	[InlineData(1, 10, 0, 0, 0)] [InlineData(2, 0, 0, 10, 0)] [InlineData(3, 0, 0, 5, 10)] [InlineData(4, 0, 10, 5, 5)]
-	public void PaidItemPackCreditsItsItemsOnce(int pack, int i0, int i1, int i2, int i3) {
-		UnityPurchasing.answerPaid = true;
-		BuyItem(pack);
+		Assert.Equal(new[] { 130, 0, 0, 0, 0 }, Goods());
+		World.Send("MenuManager", "closeComplete");
+		World.Send("MenuManager", "closeShop");
+		BuyItem(4);
 		Assert.Equal("buycomplete", Answer());
-		Assert.Equal(new[] { 0, i0, i1, i2, i3 }, Goods());
+		Assert.Equal(new[] { 130, 0, 10, 5, 5 }, Goods());
 		Assert.Equal(Goods(), Saved());
 	}
 

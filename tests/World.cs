@@ -12,6 +12,7 @@ public static class World {
 	internal static void Init() {
 		Engine.PrefsPath = Path.Combine(Path.GetTempPath(), "bubble-tests-prefs-" + System.Environment.ProcessId + ".txt");
 		Setup.RegisterScenes();
+		Engine.Rethrow = true;   // an exception in the game's code fails the test
 	}
 
 	// Fresh saved state, then the scene, then a few frames so Start has run.
