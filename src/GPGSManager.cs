@@ -24,6 +24,7 @@ public class GPGSManager : MonoBehaviour {
 	}
 
 	public void LogoutGPGS () {
+		((UnityEngine.SocialPlatforms.Impl.LocalUser)Social.localUser).SetAuthenticated(false);
 		bLogin = false;
 	}
 

@@ -2,6 +2,7 @@
 // reports and UIs print one line each and answer success.
 using System;
 using UnityEngine.SocialPlatforms;
+using UnityEngine.SocialPlatforms.Impl;
 
 namespace UnityEngine.SocialPlatforms
 {
@@ -16,11 +17,16 @@ namespace UnityEngine.SocialPlatforms
 		bool authenticated { get; }
 	}
 
+}
+
+namespace UnityEngine.SocialPlatforms.Impl
+{
 	public class LocalUser : ILocalUser
 	{
-		public bool authenticated { get; set; }
+		public bool authenticated { get; private set; }
 		public string id => authenticated ? "local-player" : "0";
 		public void Authenticate(Action<bool> callback) { authenticated = true; if (callback != null) callback(true); }
+		public void SetAuthenticated(bool value) { authenticated = value; }
 	}
 }
 

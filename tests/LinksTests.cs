@@ -1,0 +1,62 @@
+// Main's links out: sign-in, achievements and leaderboard, more games, Pororo TV, the Video, AR and
+// MultiPlay scenes, and the AdMob banner with level-up.
+using UnityEngine;
+using Xunit;
+
+public class LinksTests {
+
+	[Fact]
+	public void GooglePlayOpensAndReportsAchievementsAndStars() {
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("clearStage", 20);
+		PlayerPrefs.SetString("getStar", "0,3,3," + string.Concat(System.Linq.Enumerable.Repeat("0,", 270)));
+		World.Load("Main", false);
+		World.Send("Panel_MainUI", "googlePlay");
+		Assert.Equal(Vector3.zero, Program.Find("googleMenu").transform.localPosition);
+		World.Send("Panel_MainUI", "ShowAchievements");
+		World.Send("Panel_MainUI", "ShowLeaderboard");
+		Assert.Contains("social: achievements", Engine.Lines);
+		Assert.Contains("social: score YOUR_LEADERBOARD_ID 6", Engine.Lines);
+		World.Send("Panel_MainUI", "googlePlay");    // closes the menu
+		World.Send("Panel_MainUI", "Logout");
+		Assert.False(Social.localUser.authenticated);
+		Engine.Lines.Clear();
+		World.Send("Panel_MainUI", "googlePlay");    // signs in again and reports what was reached
+		Assert.True(Singletons<GPGSManager>.GetInstance.bLogin);
+		Assert.Contains("social: progress ACHIEVEMENT_ID_STAGE_20 100", Engine.Lines);
+		Assert.DoesNotContain("social: progress ACHIEVEMENT_ID_STAGE_30 100", Engine.Lines);
+		Assert.Contains("social: score LEADERBOARD_ID_TOTAL_STAR 6", Engine.Lines);
+	}
+
+	[Fact]
+	public void LinksOpenTheirPageOrScene() {
+		World.Load("Main");
+		Vars.bgm = 1;
+		World.Send("Panel_MainUI", "MoreGame");
+		Assert.Contains(Engine.Lines, l => l.StartsWith("url: https://play.google.com/store/apps/dev"));
+		World.Send("Panel_TopUI", "PororoTV");
+		Assert.Contains(Engine.Lines, l => l.EndsWith("CheckApplication"));
+		Program.Find("MenuManager").SendMessage("multi");
+		Engine.Run(0.5f);
+		Assert.Contains("scene MultiPlay is not in the build", Engine.Lines);
+		World.Send("Panel_MainUI", "Video");
+		Assert.Equal("Video", Application.loadedLevelName);
+		Assert.Contains("webview: load http://www.video-host.example/video/animation01_05.mp4", Engine.Lines);
+		Assert.Equal(0, Vars.bgm);
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(0.1f);
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.Equal(1, Vars.bgm);
+		World.Send("Panel_MainUI", "openAR");
+		Assert.Equal("ARTest", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void BannerShowsWithLevelUpAndHidesWhenItCloses() {
+		World.Load("Main");
+		World.Send("MenuManager", "levelUp");
+		Assert.Contains("ad: banner show", Engine.Lines);
+		World.Send("MenuManager", "closeLevelUp");
+		Assert.Equal("ad: banner hide", Engine.Lines.FindLast(l => l.StartsWith("ad: banner")));
+	}
+}
