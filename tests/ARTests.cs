@@ -5,9 +5,17 @@ using Xunit;
 
 public class ARTests {
 
+	// From Main, as the AR button goes (it drops the ad SDK's pending request on the way).
+	static void AR() {
+		World.Load("Main");
+		World.Send("Panel_MainUI", "openAR");
+		Engine.Run(0.1f);
+		Engine.Lines.Clear();
+	}
+
 	[Fact]
 	public void FoundTargetShowsTheModelAndSpeaksLostHidesIt() {
-		World.Load("ARTest");
+		AR();
 		Renderer model = Program.Find("pororo").GetComponent<Renderer>();
 		Assert.False(model.enabled);
 		Setup.SetTarget(true);
@@ -19,7 +27,7 @@ public class ARTests {
 
 	[Fact]
 	public void PinchScalesUpToItsLimitAndTapPlaysAnAnimation() {
-		World.Load("ARTest");
+		AR();
 		Setup.SetTarget(true);
 		Transform model = Program.Find("pororo").transform;
 		Engine.SetPointer(384, 640, true);
@@ -39,7 +47,7 @@ public class ARTests {
 
 	[Fact]
 	public void FactoryIsInstalledAndCreatesTheGamesBehaviours() {
-		World.Load("ARTest");
+		AR();
 		GameObject go = Setup.Make("target");
 		Assert.IsType<ImageTargetBehaviour>(BehaviourComponentFactory.Instance.AddImageTargetBehaviour(go));
 		Assert.IsType<VuMarkBehaviour>(BehaviourComponentFactory.Instance.AddVuMarkBehaviour(go));

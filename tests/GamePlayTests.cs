@@ -151,6 +151,30 @@ public class GamePlayTests {
 	}
 
 	[Fact]
+	public void GuideDotsFollowTheFingerAndStopAtTheFirstBubbleAndSwapExchangesTheColours() {
+		Play("[\"SHOOT\",10,\"CLEAR\",0]", "3 . . . . 4 . . . . 3");
+		foreach( int c in new[] { 5, 6, 5, 6 } ) Shoot(c);   // a column hanging down to 0,-177
+		Func<UISprite, bool> hits = p => Count(b => Vector3.Distance(gm.cannon.transform.localPosition + p.transform.localPosition, b.transform.localPosition) <= 1.6f * G.radius) > 0;
+		Engine.SetPointer(384, 900, true);
+		Engine.Step();
+		UISprite[] dots = gm.cannon.points.Where(p => p.enabled).ToArray();
+		Assert.Equal(7, dots.Length);
+		Assert.True(hits(dots[6]) && !dots.Take(6).Any(hits));
+		Engine.SetPointer(584, 900, true);   // past the column: all eight, to the right
+		Engine.Step();
+		dots = gm.cannon.points.Where(p => p.enabled).ToArray();
+		Assert.Equal(8, dots.Length);
+		Assert.True(dots.All(p => p.transform.localPosition.x > 0) && !dots.Any(hits));
+		Engine.SetPointer(384, 300, false);   // let go too low: the line hides, no shot
+		Engine.Step();
+		Assert.False(gm.cannon.gameObject.activeSelf);
+		gm.shooter.setImg(1);
+		gm.next.setImg(2);
+		World.Send("GameManager", "changeNext");
+		Assert.Equal((Bubble.Type.Color2, Bubble.Type.Color1), (gm.shooter.type, gm.next.type));
+	}
+
+	[Fact]
 	public void NoneMissionDropsTheCeilingARowEveryNShots() {
 		Play("[\"NONE\",2,\"CLEAR\",0]", "3 . . . . . . . . 4 4");
 		float y = gm.rect.transform.localPosition.y;
@@ -338,6 +362,39 @@ public class GamePlayTests {
 		Shoot(6);
 		Assert.Equal(4, MissionData.mCount);
 		Assert.False(gm.gameEnd);
+	}
+
+	[Fact]
+	public void PauseStopsPlayEscapeClosesItTheSoundToggleIsSavedAndReplayGoesToMain() {
+		Play("[\"TIMER\",60,\"CLEAR\",0]", "3 . . . . 4 . . . . 3");
+		World.Send("Panel_GameUI", "pauseBtnClick", "btn_pause");
+		Engine.Run(0.5f);
+		Assert.True(Active("pauseObj"));
+		int time = MissionData.mCount;
+		Shoot(5);
+		Assert.Equal((time, 3), (MissionData.mCount, Count()));   // no clock, no shot
+		World.Send("Panel_pause", "resume", "btn_resume");
+		Engine.Run(2);
+		Assert.False(Active("Panel_pause"));
+		Assert.True(MissionData.mCount < time);
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Step();
+		Assert.True(Active("pauseObj"));
+		World.Send("Panel_pause", "optionBtnClick", "btn_option");
+		Engine.Run(0.5f);
+		World.Send("Panel_pause", "setSnd", "btn_snd");
+		Assert.Equal((0, 0), (Vars.snd, PlayerPrefs.GetInt("snd", 1)));
+		World.Send("Panel_pause", "setSnd", "btn_snd");
+		Assert.Equal((1, 1), (Vars.snd, PlayerPrefs.GetInt("snd", 0)));
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Step();
+		Assert.False(Active("Panel_pause"));
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Step();
+		World.Send("Panel_pause", "replay", "btn_replayOk");
+		Engine.Run(0.5f);
+		Assert.Equal(("Main", 60), (Application.loadedLevelName, Vars.repayStage));
+		Vars.repayStage = 0;
 	}
 
 	[Fact]
