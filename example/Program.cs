@@ -18,6 +18,7 @@ public static class Program {
 			line = line.Trim();
 			if( line.Length == 0 || line.StartsWith("#") ) continue;
 			Console.WriteLine("> " + line);
+			Engine.Lines.Clear();
 			if( line == "quit" || line == "exit" ) break;
 			try {
 				Run(line);
@@ -25,6 +26,7 @@ public static class Program {
 			catch( Exception e ) {
 				Console.WriteLine("error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
 			}
+			if( Engine.Lines.Contains("quit") ) break;   // the game asked to quit
 		}
 	}
 
@@ -51,7 +53,8 @@ public static class Program {
 		GameObject go = GameObject.Find(name);
 		if( go != null ) return go;
 		foreach( GameObject root in Engine.Roots() ) {
-			Transform t = root.name == name ? root.transform : FindDeep(root.transform, name);
+			Transform t = root.name == name ? root.transform
+				: name.StartsWith(root.name + "/") ? root.transform.Find(name.Substring(root.name.Length + 1)) : FindDeep(root.transform, name);
 			if( t != null ) return t.gameObject;
 		}
 		return null;

@@ -33,7 +33,7 @@ public static partial class Setup {
 	public static void Title() {
 		Sounds();
 		if( UnityEngine.Object.FindObjectOfType<GPGSManager>() == null ) Make<GPGSManager>("GPGSManager");
-		TitleManager title = Make("UI Root").AddComponent<TitleManager>();
+		TitleManager title = Make<TitleManager>("TitleManager");
 		title.exitPanel = Make("Panel_exit", title.gameObject, false);
 		title.loadingPanel = Make("Panel_loading", title.gameObject);
 		title.loadingPanel.transform.localPosition = new Vector3(0, 2000, 0);

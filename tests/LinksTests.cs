@@ -22,6 +22,7 @@ public class LinksTests {
 		Assert.False(Social.localUser.authenticated);
 		Engine.Lines.Clear();
 		World.Send("Panel_MainUI", "googlePlay");    // signs in again and reports what was reached
+		Engine.Run(0.6f);
 		Assert.True(Singletons<GPGSManager>.GetInstance.bLogin);
 		Assert.Contains("social: progress ACHIEVEMENT_ID_STAGE_20 100", Engine.Lines);
 		Assert.DoesNotContain("social: progress ACHIEVEMENT_ID_STAGE_30 100", Engine.Lines);

@@ -39,15 +39,19 @@ public class TitleTests {
 	}
 
 	[Fact]
-	public void EscapeOpensAndClosesTheExitPopup() {
+	public void EscapeOpensAndClosesTheExitPopupWhileSigningIn() {
+		if( Singletons<GPGSManager>.GetInstance != null ) Singletons<GPGSManager>.GetInstance.LogoutGPGS();
 		World.Load("Title");
-		GameObject exit = Program.Find("Panel_exit");
+		GameObject exit = Program.Find("TitleManager/Panel_exit");
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Step();
 		Assert.True(exit.activeSelf);
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Step();
 		Assert.False(exit.activeSelf);
+		Assert.Equal("Title", Application.loadedLevelName);
+		Engine.Run(0.5f);
+		Assert.Equal("Main", Application.loadedLevelName);
 	}
 
 	[Fact]

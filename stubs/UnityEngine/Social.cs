@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Social and UnityEngine.SocialPlatforms. The local player signs in at once;
+// Stand-in for the Unity engine: Social and UnityEngine.SocialPlatforms. The local player signs in after a moment;
 // reports and UIs print one line each and answer success.
 using System;
 using UnityEngine.SocialPlatforms;
@@ -25,8 +25,22 @@ namespace UnityEngine.SocialPlatforms.Impl
 	{
 		public bool authenticated { get; private set; }
 		public string id => authenticated ? "local-player" : "0";
-		public void Authenticate(Action<bool> callback) { authenticated = true; if (callback != null) callback(true); }
+		// The local player is signed in half a second after asking, as a real sign-in takes a moment.
+		public void Authenticate(Action<bool> callback)
+		{
+			if (authenticated) { if (callback != null) callback(true); return; }
+			SignIn signIn = new GameObject("SignIn").AddComponent<SignIn>();
+			Object.DontDestroyOnLoad(signIn.gameObject);
+			signIn.answer = () => { authenticated = true; if (callback != null) callback(true); };
+		}
 		public void SetAuthenticated(bool value) { authenticated = value; }
+	}
+
+	internal class SignIn : MonoBehaviour
+	{
+		internal Action answer;
+		void Start() { Invoke("Answer", 0.5f); }
+		void Answer() { Destroy(gameObject); answer(); }
 	}
 }
 
