@@ -20,7 +20,7 @@ public static partial class Setup {
 		FoundTarget speaker = Make<FoundTarget>("GameObject", target);
 		speaker.cyterenTTS = tts;
 		speaker.message = "안녕하세요";
-		GameObject model = Make("pororo", target);
+		GameObject model = Make("model", target);
 		model.tag = "Character";
 		model.transform.localScale = new Vector3(3, 3, 3);
 		model.AddComponent<MeshRenderer>().enabled = false;

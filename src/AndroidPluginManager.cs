@@ -1,5 +1,5 @@
 /*
- * The bridge to the game's Android activity. CheckApplication (the top bar's Pororo TV button)
+ * The bridge to the game's Android activity. CheckApplication (the top bar's TV button)
  * hands the request to the Java side, which checks for the app there.
  */
 using UnityEngine;

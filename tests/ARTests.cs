@@ -16,7 +16,7 @@ public class ARTests {
 	[Fact]
 	public void FoundTargetShowsTheModelAndSpeaksLostHidesIt() {
 		AR();
-		Renderer model = Program.Find("pororo").GetComponent<Renderer>();
+		Renderer model = Program.Find("model").GetComponent<Renderer>();
 		Assert.False(model.enabled);
 		Setup.SetTarget(true);
 		Assert.True(model.enabled);
@@ -29,7 +29,7 @@ public class ARTests {
 	public void PinchScalesUpToItsLimitAndTapPlaysAnAnimation() {
 		AR();
 		Setup.SetTarget(true);
-		Transform model = Program.Find("pororo").transform;
+		Transform model = Program.Find("model").transform;
 		Engine.SetPointer(384, 640, true);
 		Engine.ExtraTouches.Add(new Vector2(400, 700));
 		Engine.Step();

@@ -1,4 +1,4 @@
-// Main's links out: sign-in, achievements and leaderboard, more games, Pororo TV, the Video, AR and
+// Main's links out: sign-in, achievements and leaderboard, more games, the TV app check, the Video, AR and
 // MultiPlay scenes, and the AdMob banner with level-up.
 using UnityEngine;
 using Xunit;
