@@ -26,7 +26,7 @@ public static partial class Setup {
 		model.AddComponent<MeshRenderer>().enabled = false;
 		model.AddComponent<BoxCollider>().enabled = false;
 		model.AddComponent<Animator>();
-		Make<MeshRenderer>("Mask").gameObject.AddComponent<MaskOutBehaviour>();
+		Make<MeshRenderer>("Mask").gameObject.AddComponent<MaskOutBehaviour>().maskMaterial = new Material { name = "mask" };
 		ARManager ar = Make<ARManager>("ARManager");
 		ar.OVcamera = cam;
 		ar.character = model;

@@ -97,7 +97,7 @@ public static partial class Setup {
 		ui.manager = gm;
 		// the groups set to a narrow screen's width (Panel_GameUI.Start): score, mission, items, pause
 		GameObject top = Make("top", o), mission = Make("mission", o), items = Make("items", o);
-		ui.repos = new[] { top, mission, items, Btn("btn_pause", o) };
+		ui.repos = new[] { top, mission, items, Anim("btn_pause", o) };
 		ui.scoerLabel = Make<UILabel>("score", top);
 		ui.skullLabel = Make<UILabel>("skull", top);
 		ui.star_1 = Star("star_1", top); ui.star_2 = Star("star_2", top); ui.star_3 = Star("star_3", top);
@@ -125,7 +125,7 @@ public static partial class Setup {
 		GameObject notEnough = Make("Panel_notEnough", o, false);
 		Panel_notEnough ne = notEnough.AddComponent<Panel_notEnough>();
 		ne.manager = o;
-		ne.panel = Btn("panel", notEnough);
+		ne.panel = Anim("panel", notEnough);
 		ne.titleTxt = Localized("title", notEnough);
 		ne.scriptTxt = Localized("text", notEnough);
 		ne.btnTxt = Localized("btnTxt", notEnough);
@@ -135,7 +135,7 @@ public static partial class Setup {
 		GameObject shop = Make("Panel_shop", o, false);
 		Panel_shop sh = shop.AddComponent<Panel_shop>();
 		sh.manager = o;
-		sh.panel = Btn("panel", shop);
+		sh.panel = Anim("panel", shop);
 		sh.goldPanel = Make("goldPanel", sh.panel);
 		for( int i = 1; i <= 6; i++ ) Make("buyGold_" + i, sh.goldPanel);
 		ui.shopPanel = shop;
@@ -144,15 +144,15 @@ public static partial class Setup {
 		Panel_pause p = pause.AddComponent<Panel_pause>();
 		p.manager = gm;
 		p.pauseObj = Make("pauseObj", pause);
-		foreach( string b in new[] { "btn_resume", "btn_replay", "btn_exit", "btn_option" } ) Btn(b, p.pauseObj);
+		foreach( string b in new[] { "btn_resume", "btn_replay", "btn_exit", "btn_option" } ) Anim(b, p.pauseObj);
 		p.replayObj = Make("replayObj", pause, false);
-		Btn("btn_replayOk", p.replayObj); Btn("btn_replayCancel", p.replayObj);
+		Anim("btn_replayOk", p.replayObj); Anim("btn_replayCancel", p.replayObj);
 		p.exitObj = Make("exitObj", pause, false);
-		Btn("btn_exitOk", p.exitObj); Btn("btn_exitCancel", p.exitObj);
+		Anim("btn_exitOk", p.exitObj); Anim("btn_exitCancel", p.exitObj);
 		p.optionObj = Make("optionObj", pause, false);
-		p.sndImg = Btn("btn_snd", p.optionObj).AddComponent<UISprite>();
-		p.bgmImg = Btn("btn_bgm", p.optionObj).AddComponent<UISprite>();
-		Btn("btn_optionClose", p.optionObj);
+		p.sndImg = Anim("btn_snd", p.optionObj).AddComponent<UISprite>();
+		p.bgmImg = Anim("btn_bgm", p.optionObj).AddComponent<UISprite>();
+		Anim("btn_optionClose", p.optionObj);
 		ui.pausePanel = pause;
 		return ui;
 	}
@@ -179,7 +179,7 @@ public static partial class Setup {
 		m.tutorial_modePanel = Make("tutorial_mode", o, false);
 		m.tutoImg = Tex(6);
 		m.tutorial_itemPanel = Make("tutorial_item", o, false);
-		m.itemBox = Btn("itemBox", m.tutorial_itemPanel);
+		m.itemBox = Anim("itemBox", m.tutorial_itemPanel);
 		m.itemName = Make<UILabel>("itemName", m.itemBox);
 		m.itemScript = Localized("itemScript", m.itemBox);
 		m.repos = new GameObject[4];
@@ -191,18 +191,21 @@ public static partial class Setup {
 		Panel_win w = Make<Panel_win>("Panel_win", root);
 		GameObject o = w.gameObject;
 		w.manager = gm;
-		w.winImg = Btn("winImg", o);
-		w.clearImg = Btn("clearImg", o);
-		w.winPanel = Btn("winPanel", o);
+		w.winImg = Anim("winImg", o);
+		w.clearImg = Anim("clearImg", o);
+		w.winPanel = Anim("winPanel", o);
 		w.stageTxt = Make<UILabel>("stage", w.winPanel);
 		w.scoreTxt = Make<UILabel>("score", w.winPanel);
 		w.scoreTxt02 = Make<UILabel>("score02", w.winPanel);
-		w.star_1 = Btn("star_1", w.winPanel).AddComponent<UISprite>();
-		w.star_2 = Btn("star_2", w.winPanel).AddComponent<UISprite>();
-		w.star_3 = Btn("star_3", w.winPanel).AddComponent<UISprite>();
+		w.star_1 = Anim("star_1", w.winPanel).AddComponent<UISprite>();
+		w.star_2 = Anim("star_2", w.winPanel).AddComponent<UISprite>();
+		w.star_3 = Anim("star_3", w.winPanel).AddComponent<UISprite>();
 		w.newScore = Make("newScore", w.winPanel);
 		w.keySpr = Make("key", w.winPanel);
 		Make("OpenEffect", w.keySpr, false);
+		Particle fx = Make("winparticle", o, false).AddComponent<Particle>();
+		fx.prefab = Prefab("bubble", typeof(UISprite), typeof(particleScript));
+		w.winparticle = fx.gameObject;
 		o.SetActive(false);
 		return o;
 	}
@@ -211,14 +214,14 @@ public static partial class Setup {
 		Panel_lose l = Make<Panel_lose>("Panel_lose", root);
 		GameObject o = l.gameObject;
 		l.manager = gm;
-		l.loseImg = Btn("loseImg", o);
-		l.losePanel = Btn("losePanel", o);
+		l.loseImg = Anim("loseImg", o);
+		l.losePanel = Anim("losePanel", o);
 		l.stageTxt = Make<UILabel>("stage", l.losePanel);
 		l.continuePanel = Make("continuePanel", o);
 		l.continueTitle = Localized("title", l.continuePanel);
 		l.continueScript = Localized("text", l.continuePanel);
 		l.continueTimerTxt = Make<UILabel>("timer", l.continuePanel);
-		Btn("btn_continue", l.continuePanel);
+		Anim("btn_continue", l.continuePanel);
 		o.SetActive(false);
 		return o;
 	}
@@ -264,22 +267,10 @@ public static partial class Setup {
 		return p;
 	}
 
-	static GameObject Btn(string name, GameObject parent) {
-		GameObject b = Make(name, parent);
-		b.AddComponent<Animation>();
-		return b;
-	}
-
 	static UISprite Star(string name, GameObject parent) {
 		UISprite s = Make<UISprite>(name, parent);
 		Make<UISprite>("on", s.gameObject).enabled = false;
 		return s;
-	}
-
-	static UILabel Localized(string name, GameObject parent) {
-		UILabel l = Make<UILabel>(name, parent);
-		l.gameObject.AddComponent<UILocalize>();
-		return l;
 	}
 
 	static Texture[] Tex(int n) { return Tex2D(n); }

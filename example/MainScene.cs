@@ -22,6 +22,10 @@ public static partial class Setup {
 		m.stageBtnPrefab.AddComponent<Animation>();
 		Make<UILabel>("stageTxt", m.stageBtnPrefab);
 		m.touchArea = Button("touchArea", m.scroll, mg, "btnClick");
+		TouchEffect touch = m.touchArea.AddComponent<TouchEffect>();
+		touch.scrollView = m.scroll.AddComponent<UIScrollView>();
+		touch.stageBtns = m.stageBtns;
+		touch.point = Engine.NewPrefab("touchPoint");
 		m.cloudPanel = new Panel_Cloud[5];
 		for( int i = 0; i < 5; i++ ) {
 			Panel_Cloud c = m.cloudPanel[i] = Make<Panel_Cloud>("Panel_Cloud_" + (i + 1), m.scroll);
@@ -37,6 +41,7 @@ public static partial class Setup {
 		UISprite gift = Make<UISprite>("giftItem", m.popupGift);
 		m.popupItemCount = Make<UILabel>("giftCount", gift.gameObject);
 		m.videoBtn = Make("videoBtn", root, false);
+		m.videoBtn.AddComponent<MoveVideoBtn>();
 		m.loadingPanel = Make("Panel_loading", root, false);
 		m.completePanel = Make("Panel_complete", root, false);
 		m.completePanelText = Localized("completeTxt", m.completePanel);
@@ -233,18 +238,6 @@ public static partial class Setup {
 		foreach( GameObject p in new[] { m.stageSelectPanel, m.shopPanel, m.itemPanel, m.roulletPanel, m.treasurePanel,
 				m.levelUpPanel, m.helpPanel, m.exitPanel, m.notEnoughPanel, m.playVideoPanel, m.rewardPanel } )
 			p.SetActive(false);
-
-		GameObject Anim(string name, GameObject parent) {
-			GameObject go = Make(name, parent);
-			go.AddComponent<Animation>();
-			return go;
-		}
-
-		UILabel Localized(string name, GameObject parent) {
-			UILabel label = Make<UILabel>(name, parent);
-			label.gameObject.AddComponent<UILocalize>();
-			return label;
-		}
 
 		// An NGUI button: a click sends method to target.
 		GameObject Button(string name, GameObject parent, GameObject target, string method) {

@@ -76,16 +76,18 @@ public static class Program {
 		if( go == null ) { Console.WriteLine("no object " + target); return; }
 		if( arg == null ) { go.SendMessage(method, SendMessageOptions.DontRequireReceiver); return; }
 		Type want = null;
-		foreach( Component c in go.GetComponents<Component>() ) {
-			MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == 1);
-			if( m != null ) { want = m.GetParameters()[0].ParameterType; break; }
-		}
+		foreach( Component c in go.GetComponents<Component>() )
+			for( Type t = c.GetType(); t != null && want == null; t = t.BaseType ) {
+				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == 1);
+				if( m != null ) want = m.GetParameters()[0].ParameterType;
+			}
 		object value = arg;
 		if( want == typeof(GameObject) ) value = Find(arg) ?? new GameObject(arg);
 		else if( want == typeof(int) ) value = int.Parse(arg);
 		else if( want == typeof(float) ) value = float.Parse(arg);
 		else if( want == typeof(bool) ) value = bool.Parse(arg);
+		else if( want == typeof(Vector2) ) { string[] xy = arg.Split(' '); value = new Vector2(float.Parse(xy[0]), float.Parse(xy[1])); }
 		go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -113,7 +115,8 @@ public static class Program {
 		UISprite sprite = t.GetComponent<UISprite>();
 		if( sprite != null && !string.IsNullOrEmpty(sprite.spriteName) ) sb.Append(" [").Append(sprite.spriteName).Append(']');
 		Renderer r = t.GetComponent<Renderer>();
-		if( r != null && !r.enabled ) sb.Append(" (hidden)");
+		UIWidget w = t.GetComponent<UIWidget>();
+		if( r != null && !r.enabled || w != null && !w.enabled ) sb.Append(" (hidden)");
 		Animator a = t.GetComponent<Animator>();
 		if( a != null && a.stateName != null ) sb.Append(" <").Append(a.stateName).Append('>');
 		if( t.localScale != Vector3.one ) sb.AppendFormat(" x{0:0.##}", t.localScale.x);

@@ -25,6 +25,20 @@ public static partial class Setup {
 		return Make(name, parent).AddComponent<T>();
 	}
 
+	// A button or popup that plays its "btnAnim"-style clips.
+	static GameObject Anim(string name, GameObject parent) {
+		GameObject go = Make(name, parent);
+		go.AddComponent<Animation>();
+		return go;
+	}
+
+	// A label that shows its localization key.
+	static UILabel Localized(string name, GameObject parent) {
+		UILabel label = Make<UILabel>(name, parent);
+		label.gameObject.AddComponent<UILocalize>();
+		return label;
+	}
+
 	// The clips the game plays, kept across scenes as the game's own soundSource does.
 	static void Sounds() {
 		if( Vars.sound == null ) Make<soundSource>("soundSource");

@@ -1,8 +1,8 @@
 /*
  * Fills Vars from the screen and from PlayerPrefs. Called on every Title and Main load (and on a
- * GamePlay load when it comes first), so it only reads: a key that was never saved keeps the Vars
- * value. getScore and getStar are comma lists with a trailing comma, one entry per stage with
- * index 0 unused. On a new day the daily roulette is free again.
+ * GamePlay load when it comes first): a key that was never saved keeps the Vars value. getScore and
+ * getStar are comma lists with a trailing comma, one entry per stage with index 0 unused. On a new
+ * day the daily roulette is free again: date and dailyEvent are saved then.
  */
 using UnityEngine;
 using System;

@@ -199,6 +199,8 @@ public class Panel_MainUI : MonoBehaviour {
 	}
 	
 	void Video(){
+		// Removes the AdColony object by name before the scene load.
+		Destroy (GameObject.Find ("AdColony"));
 		Application.LoadLevel("Video");
 	}
 

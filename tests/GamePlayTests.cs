@@ -194,6 +194,11 @@ public class GamePlayTests {
 		int score = gm.gameUI.getScoreCount;
 		Assert.True(score >= 300 + 4 * 1000);   // the bubbles and 1000 for each shot left
 		Assert.Equal(score.ToString(), World.Find<UILabel>("Panel_win/winPanel/score").text);
+		Transform bubbles = Program.Find("winparticle").transform;   // rising bubbles that remove themselves
+		GameObject first = bubbles.GetChild(0).gameObject;
+		Engine.Run(4.5f);
+		Assert.False(first);
+		Assert.True(bubbles.childCount > 0);
 
 		Vars.clearStage = Vars.myKey = 0;
 		Vars.score[60] = Vars.star[60] = 0;

@@ -40,14 +40,21 @@ public class LinksTests {
 		Program.Find("MenuManager").SendMessage("multi");
 		Engine.Run(0.5f);
 		Assert.Contains("scene MultiPlay is not in the build", Engine.Lines);
+		Engine.Run(1f);    // Main has asked for an ad
 		World.Send("Panel_MainUI", "Video");
 		Assert.Equal("Video", Application.loadedLevelName);
 		Assert.Contains("webview: load http://www.video-host.example/video/animation01_05.mp4", Engine.Lines);
 		Assert.Equal(0, Vars.bgm);
+		Engine.Run(1.5f);    // the ad Main asked for is not answered here
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Run(0.1f);
 		Assert.Equal("Main", Application.loadedLevelName);
 		Assert.Equal(1, Vars.bgm);
+		Engine.Run(2.5f);
+		Transform video = GameObject.Find("videoBtn").transform;
+		Vector3 at = video.localPosition;
+		Engine.Run(0.5f);
+		Assert.NotEqual(at, video.localPosition);   // the button drifts
 		World.Send("Panel_MainUI", "openAR");
 		Assert.Equal("ARTest", Application.loadedLevelName);
 	}

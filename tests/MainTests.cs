@@ -28,12 +28,14 @@ public class MainTests {
 	static bool Active(string name) { GameObject go = GameObject.Find(name); return go != null; }
 	static int Goods() { return Vars.myItem_0 + Vars.myItem_1 + Vars.myItem_2 + Vars.myItem_3 + Vars.myGold + Vars.myHeart; }
 
-	// A finger on the stage map, then the map's touch area click.
+	// A finger on the stage button where the map shows it now, then the map's touch area click and release.
 	static void TapStage(int stage) {
-		Engine.SetPointer(384 + Util.btnPosX[stage - 1], Util.btnPosY[stage - 1], true);
+		float y = Util.btnPosY[stage - 1] + Program.Find("scroll").transform.localPosition.y;
+		Engine.SetPointer(384 + Util.btnPosX[stage - 1], y, true);
 		Engine.Step();
-		Engine.SetPointer(384 + Util.btnPosX[stage - 1], Util.btnPosY[stage - 1], false);
+		Engine.SetPointer(384 + Util.btnPosX[stage - 1], y, false);
 		World.Send("touchArea", "OnClick");
+		World.Send("touchArea", "OnPress", "false");
 		Engine.Run(0.5f);
 	}
 
@@ -50,6 +52,20 @@ public class MainTests {
 		Assert.Equal("01", World.Find<UILabel>("stageLabel").text);
 		Assert.Equal("4200", World.Find<UILabel>("bestScore").text);
 		Assert.True(Active("star_2") && !Active("star_3"));
+	}
+
+	// The map opens at the current stage, far above stage 3; a drag brings stage 3 back on screen.
+	[Fact]
+	public void DraggingTheMapReachesAFarStageAndMarksTheTouch() {
+		Open("clearStage", 60);
+		Engine.Run(2);
+		Transform map = Program.Find("scroll").transform;
+		Assert.True(Util.btnPosY[2] + map.localPosition.y < 0);
+		World.Send("touchArea", "OnDrag", "0 2200");
+		Assert.InRange(Util.btnPosY[2] + map.localPosition.y, 0, Screen.height);
+		TapStage(3);
+		Assert.Equal("03", World.Find<UILabel>("stageLabel").text);
+		Assert.Equal(GameObject.Find("stageBtn_3").transform.localPosition, Program.Find("touchPoint(Clone)").transform.localPosition);
 	}
 
 	[Fact]

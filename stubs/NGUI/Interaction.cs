@@ -35,9 +35,15 @@ public class UIButtonScale : MonoBehaviour { }
 
 public class UIScrollView : MonoBehaviour { }
 
+// A drag on this object moves its scroll view's panel by the drag, up and down only.
 public class UIDragScrollView : MonoBehaviour
 {
 	public UIScrollView scrollView;
+
+	void OnDrag(Vector2 delta)
+	{
+		if (scrollView != null) scrollView.transform.localPosition += new Vector3(0f, delta.y, 0f);
+	}
 }
 
 // Moves its object's local position toward target each frame and switches itself off on arrival.
