@@ -3,7 +3,7 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
+	public enum Method { Linear, EaseInOut }
 	public enum Style { Once, Loop, PingPong }
 
 	public Method method = Method.Linear;
@@ -59,26 +59,8 @@ public abstract class UITweener : MonoBehaviour
 	public void Sample(float factor, bool isFinished)
 	{
 		float v = factor < 0f ? 0f : factor > 1f ? 1f : factor;
-		const float HalfPi = (float)(System.Math.PI / 2);
-		switch (method)
-		{
-			case Method.EaseIn: v = 1f - (float)System.Math.Cos(v * HalfPi); break;
-			case Method.EaseOut: v = (float)System.Math.Sin(v * HalfPi); break;
-			case Method.EaseInOut: v = 0.5f - 0.5f * (float)System.Math.Cos(v * 2f * HalfPi); break;
-			case Method.BounceIn: v = 1f - Bounce(1f - v); break;
-			case Method.BounceOut: v = Bounce(v); break;
-		}
+		if (method == Method.EaseInOut) v = 0.5f - 0.5f * (float)System.Math.Cos(v * System.Math.PI);
 		OnUpdate(animationCurve != null ? animationCurve.Evaluate(v) : v, isFinished);
-	}
-
-	// Falls to 1 and bounces back three times, each bounce lower.
-	static float Bounce(float t)
-	{
-		if (t < 1f / 2.75f) return 7.5625f * t * t;
-		if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
-		if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
-		t -= 2.625f / 2.75f;
-		return 7.5625f * t * t + 0.984375f;
 	}
 
 	public void ResetToBeginning()

@@ -52,7 +52,7 @@ public class UITexture : UIWidget { }
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline, Outline8 }
+	public enum Effect { None, Outline8 }
 
 	public string text = "";
 	public Effect effectStyle = Effect.None;

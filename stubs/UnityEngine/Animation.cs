@@ -36,24 +36,11 @@ namespace UnityEngine
 		// The last state asked for by Play by name (null when asked by hash).
 		public string stateName;
 
-		public static int StringToHash(string name) => (int)Crc.Compute(System.Text.Encoding.UTF8.GetBytes(name ?? ""));
+		public static int StringToHash(string name) => (name ?? "").GetHashCode();
 		public void Play(string name) { stateName = name; }
 		public void Play(int hash) { stateName = null; }
 		public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }
 		public bool GetBool(string name) => parameters.TryGetValue(StringToHash(name), out object v) && v is bool b && b;
 		public void SetInteger(string name, int v) { parameters[StringToHash(name)] = v; }
-	}
-
-	// CRC-32 (as PNG uses it); also gives Animator.StringToHash a fixed value per name.
-	internal static class Crc
-	{
-		static readonly uint[] table = Make();
-		static uint[] Make() { var t = new uint[256]; for (uint n = 0; n < 256; n++) { uint c = n; for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1; t[n] = c; } return t; }
-		public static uint Compute(byte[] data)
-		{
-			uint c = 0xFFFFFFFF;
-			foreach (byte d in data) c = table[(c ^ d) & 0xFF] ^ (c >> 8);
-			return c ^ 0xFFFFFFFF;
-		}
 	}
 }

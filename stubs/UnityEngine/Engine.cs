@@ -129,7 +129,6 @@ namespace UnityEngine {
 				}
 			} finally { inFrame = false; }
 			if (pendingScene != null) {
-				if (pendingOp != null && !pendingOp.allowSceneActivation) { pendingOp.progress = 0.9f; return; }
 				string s = pendingScene; AsyncOperation op = pendingOp;
 				pendingScene = null; pendingOp = null;
 				LoadScene(s);

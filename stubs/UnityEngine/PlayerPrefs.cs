@@ -17,7 +17,7 @@ namespace UnityEngine {
 						string[] p = line.Split('\t');
 						if (p.Length != 3) continue;
 						string key = Unescape(p[1]), v = Unescape(p[2]);
-						loaded[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+						loaded[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
 					}
 				return loaded;
 			}
@@ -35,8 +35,7 @@ namespace UnityEngine {
 
 		static void Set(string key, object v) { Data[key] = v; Save(); }
 		public static void Save() {
-			File.WriteAllLines(Engine.PrefsPath, Data.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Escape(p.Key) + "\t" +
-				Escape(p.Value is float ? ((float)p.Value).ToString("R", CultureInfo.InvariantCulture) : p.Value.ToString())));
+			File.WriteAllLines(Engine.PrefsPath, Data.Select(p => (p.Value is int ? "i" : "s") + "\t" + Escape(p.Key) + "\t" + Escape(p.Value.ToString())));
 		}
 
 		public static void SetInt(string key, int v) { Set(key, v); }

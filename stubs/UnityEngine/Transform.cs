@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum Space { World = 0, Self = 1 }
 
 	public class Transform : Component, IEnumerable {
 		internal readonly List<Transform> children = new List<Transform>();
@@ -79,8 +78,7 @@ namespace UnityEngine {
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
-		public void Translate(Vector3 v, Space relativeTo) { position = position + (relativeTo == Space.Self ? TransformDirection(v) : v); }
+		public void Translate(Vector3 v) { position = position + TransformDirection(v); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle) {
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
