@@ -10,7 +10,6 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
 		public Vector3 origin { get { return o; } set { o = value; } }
 		public Vector3 direction { get { return d; } set { d = value.normalized; } }
-		public override string ToString() => "Origin: " + o + ", Dir: " + d;
 	}
 
 	public struct RaycastHit
