@@ -40,8 +40,10 @@ public class LinksTests {
 		Program.Find("MenuManager").SendMessage("multi");
 		Engine.Run(0.5f);
 		Assert.Contains("scene MultiPlay is not in the build", Engine.Lines);
-		Engine.Run(1f);    // Main has asked for an ad
-		World.Send("Panel_MainUI", "Video");
+		while (Engine.invokes.Exists(i => i.method == "DelayReadyAD")) Engine.Step();    // Main asks for an ad,
+		float answered = Time.time + 1f;    // answered a second later
+		while (Time.time + Time.deltaTime < answered) Engine.Step();
+		World.Send("Panel_MainUI", "Video");    // the ad SDK object goes before that frame
 		Assert.Equal("Video", Application.loadedLevelName);
 		Assert.Contains("webview: load http://www.video-host.example/video/animation01_05.mp4", Engine.Lines);
 		Assert.Equal(0, Vars.bgm);

@@ -41,6 +41,7 @@ namespace UnityEngine {
 		// ---- scenes
 		public static void LoadScene(string name) {
 			if (!Scenes.ContainsKey(name)) { Log("scene " + name + " is not in the build"); return; }
+			foreach (var p in destroyQueue.Where(p => Time.time >= p.Value - 0.0001f).ToList()) DestroyNow(p.Key);   // as a frame's end does
 			foreach (GameObject g in Roots()) if (!g.keep) DestroyNow(g);
 			destroyQueue.RemoveAll(p => !p.Key);
 			prefabs.Clear();
