@@ -41,7 +41,7 @@ namespace UnityEngine {
 		// ---- scenes
 		public static void LoadScene(string name) {
 			if (!Scenes.ContainsKey(name)) { Log("scene " + name + " is not in the build"); return; }
-			foreach (var p in destroyQueue.Where(p => Time.time >= p.Value - 0.0001f).ToList()) DestroyNow(p.Key);   // as a frame's end does
+			DestroyDue();   // as a frame's end does
 			foreach (GameObject g in Roots()) if (!g.keep) DestroyNow(g);
 			destroyQueue.RemoveAll(p => !p.Key);
 			prefabs.Clear();
@@ -122,12 +122,7 @@ namespace UnityEngine {
 				}
 				Pass("LateUpdate");
 				foreach (Coroutine c in routines.ToArray()) if (Alive(c) && c.Ready(true)) c.Advance();
-				while (true) {
-					var due = destroyQueue.Where(p => Time.time >= p.Value - 0.0001f).ToList();
-					if (due.Count == 0) break;
-					destroyQueue.RemoveAll(p => due.Contains(p));
-					foreach (var p in due) DestroyNow(p.Key);
-				}
+				DestroyDue();
 			} finally { inFrame = false; }
 			if (pendingScene != null) {
 				string s = pendingScene; AsyncOperation op = pendingOp;
@@ -154,6 +149,15 @@ namespace UnityEngine {
 		}
 
 		// ---- destroy
+		static void DestroyDue() {
+			while (true) {
+				var due = destroyQueue.Where(p => Time.time >= p.Value - 0.0001f).ToList();
+				if (due.Count == 0) break;
+				destroyQueue.RemoveAll(p => due.Contains(p));
+				foreach (var p in due) DestroyNow(p.Key);
+			}
+		}
+
 		internal static void DestroyNow(Object o) {
 			if (!o) return;
 			GameObject g = o as GameObject;
