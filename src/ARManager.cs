@@ -81,6 +81,7 @@ public class ARManager : MonoBehaviour {
 		
 		
 		var bytes = imageOverview.EncodeToPNG();
+		Destroy(imageOverview);
 		
 		string filename = fileName(Convert.ToInt32(width), Convert.ToInt32(height));
 

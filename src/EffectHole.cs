@@ -86,11 +86,11 @@ public class EffectHole : MonoBehaviour {
 	
 	/// <summary>
 	/// Two-step bounce. The first call rises 15 over 0.2 s and chains itself. The second returns to
-	/// the saved position over 0.5 s, then onFinish clears the tweens.
+	/// the saved position over 0.5 s, then onFinish clears the tweens and readies the next bounce.
 	/// </summary>
 	public void setHoleScale(){
 		if(count == 0){
-			// Only the first call stores the rest position, so later calls always return to it.
+			// Only a bounce's first call stores the rest position, so its second call returns to it.
 			positionY = this.transform.localPosition;
 		}
 		
@@ -134,6 +134,8 @@ public class EffectHole : MonoBehaviour {
 	}
 	
 	void onFinish(){
+		count = 0;
+		yPosition = 15;
 		Destroy(this.gameObject.GetComponent<TweenScale>());
 		Destroy(this.gameObject.GetComponent<TweenPosition>());
 	}

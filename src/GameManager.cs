@@ -467,7 +467,7 @@ public class GameManager : MonoBehaviour {
 				}
 				time = 0;            
             }
-            if(!heroAnim.GetBool("idle02")||!heroAnim.GetBool("idle03")){
+            if(!heroAnim.GetBool("idle02")&&!heroAnim.GetBool("idle03")){
                 if (!heroAnim.GetBool("fullgauge")) {
                     time += Time.deltaTime;
                     if (time >= 5) {

@@ -41,7 +41,7 @@ public class Panel_Video : MonoBehaviour {
 
 	void OnDisable()
 	{
-		Object.Destroy (webViewObject);
+		Object.Destroy (webViewObject.gameObject);
 	}
 
 	void Update()

@@ -173,7 +173,7 @@ public class Panel_showMode : MonoBehaviour {
 		if(mission[0].ToString() == "TIMER" && mission[2].ToString() == "BUG")
 		{
 			moveCount.text = mission[1].ToString();
-			missionName1.text = "TIMER";
+			missionName1.text = "TIME";
 			bugCount.text = Levels.ladybugCount.ToString();
 			missionName2.text = "SAVE";
 		}

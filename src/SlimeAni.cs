@@ -34,7 +34,7 @@ public class SlimeAni : MonoBehaviour
 		if(textureNum >= 7){
 			removeEff();
 		}else{
-			transform.localScale -= new Vector3(0.1f,0.1f,1f);
+			transform.localScale -= new Vector3(0.1f,0.1f,0f);
 			sprite.spriteName = "slime_"+ textureNum;
 			Invoke("changeTexture",0.15f);
 		}

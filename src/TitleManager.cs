@@ -31,6 +31,7 @@ public class TitleManager : MonoBehaviour {
 	// Load Main Scene ------------
 	void goMain() {
 		bLoadingPanel = true;
+		bLoadMain = true;
 		loadingPanel.transform.localPosition = new Vector3( 0, 0, 0 );
 		Singleton<AudioManager>.Instance.Play( Vars.sound.getSnd("snd_btn"), 0.5f );
 		StartCoroutine(Load());

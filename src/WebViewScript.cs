@@ -19,7 +19,7 @@ public class WebViewScript : MonoBehaviour {
 
     void OnDisable()
     {
-        Destroy(webViewObject);
+        Destroy(webViewObject.gameObject);
     }
 
     public void StartWebView()

@@ -172,7 +172,7 @@ public class ladyBugAni : MonoBehaviour {
 		var num1=Mathf.Atan2 (this.transform.localPosition.y - tmp.y, this.transform.localPosition.x - tmp.x);
 		var num2=57.29578f * num1;
 		this.transform.localEulerAngles=new Vector3(0, 0, num2);
-		tmp = this.transform.position;
+		tmp = this.transform.localPosition;
 
 		if (this.transform.localEulerAngles.z <= 359 && this.transform.localEulerAngles.z >= 350) {
 			if(!bIsRotation && count == 0){

@@ -102,6 +102,19 @@ public class GamePlayTests {
 	}
 
 	[Fact]
+	public void AHoleBouncesBackToRestEachTime() {
+		Play("[\"SHOOT\",10,\"CLEAR\",0]", "3 . . . . . . . . . 3");
+		Transform hole = Program.Find("holePoint/2").transform;
+		Engine.Run(1);   // the start's bounce ends
+		float rest = hole.localPosition.y;
+		World.Send("holePoint/2", "setHoleScale");
+		Engine.Run(0.15f);
+		Assert.True(hole.localPosition.y > rest + 10);
+		Engine.Run(1);
+		Assert.Equal(rest, hole.localPosition.y, 2);
+	}
+
+	[Fact]
 	public void MiscMapsEveryCellToItsPositionAndBackAndNamesItsSixNeighbours() {
 		LBRect rect = new LBRect(-384, 500, 768, 0);
 		for( int r = 0; r < G.rows; r++ ) {
@@ -410,6 +423,10 @@ public class GamePlayTests {
 		Shoot(1, 69.8f, 125.6f, 2);
 		Assert.Equal(0, Count(r => r.type == Bubble.Type.TARGET));
 		Assert.True(gm.gameEnd);
+		Transform bug = Program.Find("bugPrefab(Clone)").transform;   // circling: it heads along its travel
+		Vector3 from = bug.localPosition;
+		Engine.Step();
+		Assert.Equal((Mathf.Atan2(bug.localPosition.y - from.y, bug.localPosition.x - from.x) * 57.29578f + 360) % 360, bug.localEulerAngles.z, 1);
 		Engine.Run(12);
 		Assert.Equal(1, gm.gameUI.getBugCount);
 		Assert.Equal("1/1", World.Find<UILabel>("mission/bugCount").text);

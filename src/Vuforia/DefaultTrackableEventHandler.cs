@@ -91,9 +91,9 @@ namespace Vuforia
             {
                 component.enabled = true;
             }
-			// Expects a direct child named GameObject; its FoundTarget, when present, gets SpeakOn
-			// on every found event.
-			if( transform.FindChild("GameObject").GetComponent<FoundTarget>() ){
+			// A direct child named GameObject, when present with a FoundTarget, gets SpeakOn on
+			// every found event.
+			if( transform.FindChild("GameObject") && transform.FindChild("GameObject").GetComponent<FoundTarget>() ){
 				transform.FindChild("GameObject").GetComponent<FoundTarget>().SpeakOn();
 			}
         }
