@@ -1,6 +1,6 @@
 /*
  * Places the aiming dots from the stored cannon angle and marks where the line ends. setAngle
- * steps the dots outward 42 units at a time and mirrors x at the G.l and G.r bounds. It tests each
+ * steps the dots outward 42 units at a time and mirrors x at the G.maxX and G.minX bounds. It tests each
  * dot against every bubble in _grid through IsCollidingOthers. Dots after the first hit are
  * hidden. check, useGuide and useGuideCancel re-run setAngle after changing how many dots may
  * show.
@@ -117,15 +117,15 @@ public class CannonScript : MonoBehaviour
 				posX += 42 * Mathf.Cos (curRadian);
 				posY += 42 * Mathf.Sin (curRadian);
 				tempX = posX;
-				if(posX > G.l)
+				if(posX > G.maxX)
 				{
-					// Reflects the overshoot inward, e.g. 10 past G.l is drawn 10 inside it.
-					tempX = G.l - (posX-G.l);
+					// Reflects the overshoot inward, e.g. 10 past G.maxX is drawn 10 inside it.
+					tempX = G.maxX - (posX-G.maxX);
 					posY -= 5 * Mathf.Sin (curRadian);
 				}
-				if(posX < G.r)
+				if(posX < G.minX)
 				{
-					tempX = -G.l - (posX+G.l);
+					tempX = -G.maxX - (posX+G.maxX);
 					posY -= 5 * Mathf.Sin (curRadian);
 				}
 				points[i].transform.localPosition = new Vector3 (tempX, posY, 0);
@@ -135,12 +135,12 @@ public class CannonScript : MonoBehaviour
 				{
 					isCheck = true;
 					points[i].spriteName = "ingame_line_2";
-					points[i].transform.localEulerAngles = new Vector3(0, 0, posX < G.r || posX > G.l ? -shooterTran.localEulerAngles.z : shooterTran.localEulerAngles.z);
+					points[i].transform.localEulerAngles = new Vector3(0, 0, posX < G.minX || posX > G.maxX ? -shooterTran.localEulerAngles.z : shooterTran.localEulerAngles.z);
 				}
 				else if( i == firstShowNum - 1)
 				{
 					points[i].spriteName = "ingame_line_2";
-					points[i].transform.localEulerAngles = new Vector3(0, 0, posX < G.r || posX > G.l ? -shooterTran.localEulerAngles.z :  shooterTran.localEulerAngles.z);
+					points[i].transform.localEulerAngles = new Vector3(0, 0, posX < G.minX || posX > G.maxX ? -shooterTran.localEulerAngles.z :  shooterTran.localEulerAngles.z);
 				}
 			}
 			

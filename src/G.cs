@@ -1,7 +1,7 @@
 /*
  * Board values shared by the play scripts, in the 768x1280 design units the panels use.
  * Even rows hold cols bubbles and odd rows, shifted right by one radius, one fewer, so 22 radii span
- * the design width. l and r are the right and left limits of a bubble centre (the walls).
+ * the design width. maxX and minX are the right and left limits of a bubble centre (the walls).
  */
 public class G {
 	public static int rows = 30;
@@ -11,8 +11,8 @@ public class G {
 	/// Set by GameManager.makeLevel from the stage's line count.
 	/// </summary>
 	public static float startPosY = 0;
-	public static float l = radius * (cols - 1);
-	public static float r = -l;
+	public static float maxX = radius * (cols - 1);
+	public static float minX = -maxX;
 	public static float height = 1280;
 	/// <summary>
 	/// Degrees above the horizontal; the cannon sprite stops at 70.5 degrees from vertical, the same line.

@@ -729,10 +729,10 @@ public class GameManager : MonoBehaviour {
         if(shooter.type != Bubble.Type.FIRE && shooter.isCatBoom){
         }
 
-        // G.l is the right wall limit and G.r the left, as the comparisons show. Crossing either
+        // G.maxX is the right wall limit and G.minX the left. Crossing either
         // flips the horizontal speed. Fire counts each bounce, and after two bounces
         // shooterPosition parks it.
-        if (x > G.l) {
+        if (x > G.maxX) {
             _dx *= -1;
             if(Vars.snd == 1){
                 Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_rebound"),0.3f);
@@ -741,7 +741,7 @@ public class GameManager : MonoBehaviour {
                 boundCount++;
             }
         }
-        if (x < G.r) {
+        if (x < G.minX) {
             _dx *= -1;
             if(Vars.snd == 1){
                 Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_rebound"),0.3f);

@@ -50,7 +50,7 @@ public class MoveVideoBtn : MonoBehaviour
 		float randY = Random.Range(-150f,250f) * rand2;
 		
 		// A step that would leave the bounds is mirrored, not clamped.
-		if(G.l <trans.localPosition.x+randX || G.r >trans.localPosition.x+randX){
+		if(G.maxX <trans.localPosition.x+randX || G.minX >trans.localPosition.x+randX){
 			randX *= -1f;
 		}
 		if(top <trans.localPosition.y+randY || bottom >trans.localPosition.y+randY){
@@ -90,7 +90,7 @@ public class MoveVideoBtn : MonoBehaviour
 			float randX = Random.Range(50f,250f) * rand1;
 			float randY = Random.Range(50f,250f) * rand2;
 			
-			if(G.l <trans.localPosition.x+randX || G.r >trans.localPosition.x+randX){
+			if(G.maxX <trans.localPosition.x+randX || G.minX >trans.localPosition.x+randX){
 				randX *= -1f;
 			}
 			if(top <trans.localPosition.y+randY || bottom >trans.localPosition.y+randY){

@@ -1,7 +1,7 @@
 /*
  * A bug sprite pops in with a scale tween and, 0.2 s later, starts moving. Update flips it between
  * two frames every 0.1 s, while FixedUpdate steers it through moveTest. moveTest circles it round
- * the local origin and keeps it in a band between G.l/2 and G.l. The first time its heading enters
+ * the local origin and keeps it in a band between G.maxX/2 and G.maxX. The first time its heading enters
  * 350–359 degrees, count becomes 1 and moveBug takes over every step, flying it to targetPosition.
  * When it reaches that height, moveEnd sends "getBug" to GameManager and destroys the bug. init is
  * another route to the same point, using a TweenPosition.
@@ -152,15 +152,15 @@ public class ladyBugAni : MonoBehaviour {
 
 		this.transform.RotateAround (Vector3.zero, Vector3.forward, tmpRand*Time.deltaTime);
 
-		// Nudges y back inside the ring when the bug is farther than G.l and pushes it out when it
-		// is within G.l/2.
-		if (dist >= G.l) {
+		// Nudges y back inside the ring when the bug is farther than G.maxX and pushes it out when it
+		// is within G.maxX/2.
+		if (dist >= G.maxX) {
 			if(this.transform.localPosition.y<0){
 				this.transform.localPosition=new Vector3(this.transform.localPosition.x,this.transform.localPosition.y+5f,0);
 			}else{
 				this.transform.localPosition=new Vector3(this.transform.localPosition.x,this.transform.localPosition.y-5f,0);
 			}
-		} else if (dist <= G.l/2) {
+		} else if (dist <= G.maxX/2) {
 			if(this.transform.localPosition.y<0){
 				this.transform.localPosition=new Vector3(this.transform.localPosition.x+2,this.transform.localPosition.y-3f,0);	
 			}else{

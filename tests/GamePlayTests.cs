@@ -120,7 +120,7 @@ public class GamePlayTests {
 		for( int r = 0; r < G.rows; r++ ) {
 			for( int c = 0; c < G.cols - r % 2; c++ ) {
 				Vector3 p = Misc.IndexToPosition(rect, new Index(r, c), 0);
-				Assert.InRange(p.x, G.r, G.l);
+				Assert.InRange(p.x, G.minX, G.maxX);
 				foreach( Vector3 nudge in new[] { Vector3.zero, new Vector3(0.45f, 0.45f) * G.radius, new Vector3(-0.9f, 0) * G.radius } ) {
 					Index back = Misc.PositionToIndex(rect, p + nudge);
 					Assert.Equal((r, c), (back.row, back.col));
