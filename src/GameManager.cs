@@ -141,8 +141,8 @@ public class GameManager : MonoBehaviour {
             Util.reposition(GameObject.Find("sideFrame2"));
             // Shooter offset for scaled screens. For example, AppSize 0.75 gives size 1/0.75 ≈
             // 1.333, so |−400·1.333| − 400 ≈ 133. The panels are shifted down by 133·0.75 ≈ 100.
-            float wid = Vars.AppSize * (float)768;
-            float size = (float)768 / wid;
+            float wid = Vars.AppSize * 768f;
+            float size = 768f / wid;
             shooterReStartPos = -400 * size;
             shooterReStartPos = Mathf.Abs(shooterReStartPos) - 400;
             bubblePanel.transform.localPosition = new Vector3(0, -(shooterReStartPos * Vars.AppSize), 0);
@@ -155,8 +155,7 @@ public class GameManager : MonoBehaviour {
         if(Vars.stage > 116 && Vars.stage <= 168){
             bg.mainTexture = bgTextures[3];
         }else{
-            int i = UnityEngine.Random.Range(0,3);
-            bg.mainTexture = bgTextures[i];
+            bg.mainTexture = bgTextures[UnityEngine.Random.Range(0,3)];
         }
         Util.resizeWid(bg.gameObject);
     }
@@ -277,23 +276,23 @@ public class GameManager : MonoBehaviour {
         // remain in the two rows under it.
         for (int i = G.rows - 1; i >= 0; i--) {
             for (int j = 0; j < G.cols; j++) {
-                Bubble grid = _grid.Get (i, j);
-                if (grid != null) {
-                    if(grid.transform.localPosition.y < 600){
-                        if(grid.isBomb){
-                            grid.setBombCount();
+                Bubble bubble = _grid.Get (i, j);
+                if (bubble != null) {
+                    if(bubble.transform.localPosition.y < 600){
+                        if(bubble.isBomb){
+                            bubble.setBombCount();
                         }
-                        if(grid.isSlime){
-                            grid.setFillTime();
+                        if(bubble.isSlime){
+                            bubble.setFillTime();
                         }
-                        if (grid.isThorn){
+                        if (bubble.isThorn){
                             bool downBub = false;
                             // 삭제될 줄
                             int deleteBigLine = i - 2;
                             //삭제될 줄이 있으면
                             if( deleteBigLine <= 0){
                                 // 삭제될줄이 0보다 작으면
-                                if(grid.transform.localPosition.y > -250){
+                                if(bubble.transform.localPosition.y > -250){
                                     continue;
                                 }
                             }
@@ -309,12 +308,12 @@ public class GameManager : MonoBehaviour {
                                 }
                             }
                             if(downBub){
-                                if(!(grid.transform.localPosition.y < -250)){
+                                if(!(bubble.transform.localPosition.y < -250)){
                                     continue;
                                 }
                             }
                             _grid.Remove (new Index(i,j));
-                            grid.removeThorn();
+                            bubble.removeThorn();
                         }
                     }
                 }
@@ -329,11 +328,11 @@ public class GameManager : MonoBehaviour {
             // The row is read back from the "bubble_row_col" name. Renaming a grid bubble (for
             // example to "ball_fall") breaks this parse.
             string[] parse = lastBubble.name.Split ("_" [0]);
-		    int b = 100;
+		    int margin = 100;
             if (first == false){
-                b = 100;
+                margin = 100;
             }
-		    float endRect = (Mathf.Sqrt (3) * G.radius) * int.Parse (parse [1]) + b;
+		    float endRect = (Mathf.Sqrt (3) * G.radius) * int.Parse (parse [1]) + margin;
             if (endRect < 0){
                 return false;
             }
@@ -495,9 +494,9 @@ public class GameManager : MonoBehaviour {
             return;
         }
         Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_change"),1);
-        int num = (int)shooter.type;
+        int shooterType = (int)shooter.type;
         shooter.setImg((int)next.type);
-        next.setImg(num);
+        next.setImg(shooterType);
     }
     void FixedUpdate() {
         if (!isGameStart)
@@ -545,9 +544,9 @@ public class GameManager : MonoBehaviour {
 
         if (_y >= shooterPosition.y + 100) {
             cannon.SetActiveLine(true);
-            // 57.29578 converts radians to degrees. Aiming works only at least 100 above the
+            // Aiming works only at least 100 above the
             // shooter, and the cannon sprite is capped at ±70.5° from vertical.
-            _shootingAngle = 57.29578F * Mathf.Atan2(_y - shooterPosition.y, _x - shooterPosition.x);
+            _shootingAngle = Mathf.Rad2Deg * Mathf.Atan2(_y - shooterPosition.y, _x - shooterPosition.x);
             _shootingAngle = Mathf.Clamp(_shootingAngle, 0 + G.shootingMinAngle, 180 - G.shootingMinAngle);
             float _angle = _shootingAngle-90;
             if (_angle > 70.5f){
@@ -602,16 +601,16 @@ public class GameManager : MonoBehaviour {
             gameUI.setLimit();
         }
 
-        if((int)shooter.type >= 41 && (int)shooter.type <= 45){
+        if(shooter.type >= Bubble.Type.BOMB_1 && shooter.type <= Bubble.Type.BOMB_5){
             gameUI.useBomb();
         }
 
         isFire = true;
         isPark = false;
-        // 0.0174532924 converts degrees to radians. The speed is split into per-step x and y
+        // The speed is split into per-step x and y
         // components along the aim.
-        _dx = Mathf.Cos(_shootingAngle * 0.0174532924F) * G.bubbleSpeed;
-        _dy = Mathf.Sin(_shootingAngle * 0.0174532924F) * G.bubbleSpeed;
+        _dx = Mathf.Cos(_shootingAngle * Mathf.Deg2Rad) * G.bubbleSpeed;
+        _dy = Mathf.Sin(_shootingAngle * Mathf.Deg2Rad) * G.bubbleSpeed;
         if (cat != null) {
 			cat.SendMessage ("drowBubble");
 		}
@@ -668,30 +667,30 @@ public class GameManager : MonoBehaviour {
 
         for (int i = G.rows - 1; i >= 0; i--) {
             for (int j = 0; j < G.cols; j++) {
-                Bubble grid = _grid.Get(i, j);
-                if (grid != null) {
-                    Vector3 pos = grid.transform.localPosition;
+                Bubble bubble = _grid.Get(i, j);
+                if (bubble != null) {
+                    Vector3 pos = bubble.transform.localPosition;
                     //충돌하게 됬을때
                     if (IsCloseEnough(shooterPosition, pos, epsilon)) {
-                        collisionBubble = grid.GetComponent<Bubble> (); // 부딪힌 그 버블
+                        collisionBubble = bubble; // 부딪힌 그 버블
 
-                        if (grid.isThorn) {
+                        if (bubble.isThorn) {
 							shooter.setScore (0);
 							return true;
                         } else if(shooter.type == Bubble.Type.FIRE) {                                                       
-                                if (grid.type == Bubble.Type.BUBBLE_THUNDER) {
+                                if (bubble.type == Bubble.Type.BUBBLE_THUNDER) {
                                     return true;
                                 }
-                                removeBubbleAtFire(grid.GetComponent<Bubble>());
+                                removeBubbleAtFire(bubble);
 							return false;
                         }
                         //벽이 부수기
                         else if (shooter.isCatBoom && shooter.CatBoomCout > 0) {
-                            if (grid.type == Bubble.Type.BUBBLE_THUNDER) {
+                            if (bubble.type == Bubble.Type.BUBBLE_THUNDER) {
                                 return true;
                             }else {
                                 shooter.CatBoomCout--;
-                                removeBubbleAtFire(grid.GetComponent<Bubble> ());
+                                removeBubbleAtFire(bubble);
                             }
 
                             return false;
@@ -848,21 +847,21 @@ public class GameManager : MonoBehaviour {
                     }
                     // NPC 충돌 효과 뿌림
                     if (collisionBubble != null) {
-                        float i = Vector2.Distance(collisionBubble.transform.localPosition, bubble.transform.localPosition);
-                        i = i * 0.3f;
-                        float k = i;
+                        float offsetX = Vector2.Distance(collisionBubble.transform.localPosition, bubble.transform.localPosition);
+                        offsetX = offsetX * 0.3f;
+                        float offsetY = offsetX;
                         // The hit effects are offset by 30% of the distance between the two
                         // bubbles. The x offset points toward the collision side, and the y offset
                         // is flipped near the bottom (y <= -300).
                         if (bubble.transform.localPosition.x - collisionBubble.transform.localPosition.x >=0){
-                            i = i * -1;
+                            offsetX = offsetX * -1;
                         }
                         if (bubble.transform.localPosition.y <= -300){
-                            k = k*-1;
+                            offsetY = offsetY*-1;
                         }
                         
                         for (int e = 0; e < hitEffect.Length; e++) {
-                            hitEffect[e].transform.localPosition = new Vector2(bubble.transform.localPosition.x  +i , bubble.transform.localPosition.y + k);
+                            hitEffect[e].transform.localPosition = new Vector2(bubble.transform.localPosition.x  +offsetX , bubble.transform.localPosition.y + offsetY);
 						    hitEffect[e].transform.rotation = Quaternion.LookRotation(hitEffect[e].transform.position - collisionBubble.transform.position);
 						    hitEffect[e].GetComponent<TweenScale> ().ResetToBeginning ();
 						    hitEffect[e].GetComponent<TweenScale> ().enabled = true;
@@ -1000,7 +999,7 @@ public class GameManager : MonoBehaviour {
             bugDelayTime = 1;
             GameObject bug = NGUITools.AddChild(effectPanle, bugPrefab);
             bug.transform.localPosition = obj.transform.localPosition;
-            obj.GetComponent<Bubble>().setImg(10);
+            obj.GetComponent<Bubble>().setImg((int)Bubble.Type.Null);
             saveBugCount++;
             Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_char_saveharry"));
             // 구하고자 하는 여왕벌을 구했다면 성공처리
@@ -1014,26 +1013,26 @@ public class GameManager : MonoBehaviour {
         if(collisionBubble != null && collisionBubble.isThorn && shooter.type != Bubble.Type.THUNDER){
             
             // 사슬 이펙트 레인보우인경우
-            if(shooter.GetComponent<Bubble>().type == Bubble.Type.RAIN){
+            if(shooter.type == Bubble.Type.RAIN){
                 effect = NGUITools.AddChild(effectPanle, popEffect[8]);
-            }else if(shooter.GetComponent<Bubble>().type == Bubble.Type.FIRE  
-            || shooter.GetComponent<Bubble>().type == Bubble.Type.BOMB_1
-            || shooter.GetComponent<Bubble>().type == Bubble.Type.BOMB_2
-            || shooter.GetComponent<Bubble>().type == Bubble.Type.BOMB_3
-            || shooter.GetComponent<Bubble>().type == Bubble.Type.BOMB_4
-            || shooter.GetComponent<Bubble>().type == Bubble.Type.BOMB_5){
+            }else if(shooter.type == Bubble.Type.FIRE  
+            || shooter.type == Bubble.Type.BOMB_1
+            || shooter.type == Bubble.Type.BOMB_2
+            || shooter.type == Bubble.Type.BOMB_3
+            || shooter.type == Bubble.Type.BOMB_4
+            || shooter.type == Bubble.Type.BOMB_5){
                 effect = NGUITools.AddChild(effectPanle, fireBallEffect);
             }else {
                 effect = NGUITools.AddChild(effectPanle, popEffect[popEffect.Length-1]);
 				// The last popEffect has one child per colour. Child (type-1) is shown, so this
 				// assumes a colour type of at least 1.
-				effect.transform.GetChild(((int)shooter.GetComponent<Bubble>().type)-1).gameObject.SetActive(true);
+				effect.transform.GetChild(((int)shooter.type)-1).gameObject.SetActive(true);
             }
 
             hero.SendMessage("pop", 10);
-        }else if (shooter.GetComponent<Bubble>().type == Bubble.Type.RAIN){
+        }else if (shooter.type == Bubble.Type.RAIN){
             effect = NGUITools.AddChild(effectPanle, popEffect[8]);
-        }else if (shooter.GetComponent<Bubble>().type == Bubble.Type.FIRE){
+        }else if (shooter.type == Bubble.Type.FIRE){
             effect = NGUITools.AddChild(effectPanle, fireBallEffect);
         }else if((int)obj.GetComponent<Bubble>().type-1 > 8){
             // 특이한 폭파 이펙트를 처리한다.
@@ -1110,17 +1109,17 @@ public class GameManager : MonoBehaviour {
         {
             for (int j = 0; j < G.cols; j++)
             {
-                Bubble grid = _grid.Get(i, j);
-                if (grid != null)
+                Bubble bubble = _grid.Get(i, j);
+                if (bubble != null)
                 {
 
-                    if (grid.transform.localPosition.y < 600)
+                    if (bubble.transform.localPosition.y < 600)
                     {
-                        if (collisionBubble != null && collisionBubble.type == grid.type)
+                        if (collisionBubble != null && collisionBubble.type == bubble.type)
                         {
-                            _grid.Set(new Index(i, j), grid);
+                            _grid.Set(new Index(i, j), bubble);
                             chains.Add(new Index(i, j));
-                            grid.GetComponent<Animation>().Play("blingAnim");
+                            bubble.GetComponent<Animation>().Play("blingAnim");
                         }
                     }
                 }
@@ -1136,9 +1135,9 @@ public class GameManager : MonoBehaviour {
 
         for (int i = G.rows - 1; i >= 0; i--) {
             for (int j = 0; j < G.cols; j++) {
-                Bubble grid = _grid.Get(i, j);
-                if (grid != null && grid.isThorn == false && index.row == i) {
-                    _grid.Set(new Index(i, j), grid);
+                Bubble bubble = _grid.Get(i, j);
+                if (bubble != null && bubble.isThorn == false && index.row == i) {
+                    _grid.Set(new Index(i, j), bubble);
                     chains.Add(new Index(i, j));
                 }
             }
@@ -1150,10 +1149,9 @@ public class GameManager : MonoBehaviour {
 
 	// 버블들이 같은 종류 붙어있는걸 체크해줌
     List<Index> GetChain(Index startIndex) {
-        Bubble shot = shooter;
         // Colour matching always uses the shooter's current type, not the type of the bubble at
         // startIndex. The RANDOM path recolours the shooter before calling here so the two agree.
-        Bubble.Type type = shot.type;
+        Bubble.Type type = shooter.type;
         List<Index> chains = new List<Index>();
         ClearVisitedList();
 
@@ -1193,10 +1191,10 @@ public class GameManager : MonoBehaviour {
     bool InNewChain(Index next, Bubble.Type type) {
         if (IsIndexValid(next) && !_visited[next.row, next.col] && _grid.Get(next) != null) {
 
-            Bubble grid = _grid.Get(next);
+            Bubble bubble = _grid.Get(next);
             // A Null shot type never extends the chain, so the result is only the start cell.
             if (type != Bubble.Type.Null) {
-                if (grid.type == type) {
+                if (bubble.type == type) {
                     return true;
                 }
             }
@@ -1348,7 +1346,7 @@ public class GameManager : MonoBehaviour {
 							Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_chain"), 0.3f);
 							getScore(b.gameObject);
 							b.name = "ball_fall";
-							FallEffect fall = b.gameObject.AddComponent<FallEffect>();
+							b.gameObject.AddComponent<FallEffect>();
 							// The name was set to "ball_fall" two lines above, so this test is
 							// always false and no Rigidbody is added on this path.
 							if (!b.name.Contains("ball_fall"))
@@ -1397,7 +1395,7 @@ public class GameManager : MonoBehaviour {
 						getScore(b.gameObject);
 						
 						b.name = "ball_fall";
-						FallEffect fall = b.gameObject.AddComponent<FallEffect>();
+						b.gameObject.AddComponent<FallEffect>();
 						if (!b.name.Contains("ball_fall"))
 						{
 							Rigidbody rig;
@@ -1426,7 +1424,7 @@ public class GameManager : MonoBehaviour {
         Index idx = Misc.PositionToIndex(boundRect, bubble.transform.localPosition);
         _grid.Remove (idx);
         bubble.name = "ball_fall";
-        bubble.GetComponent<Bubble>().removeDelay();
+        bubble.removeDelay();
     }
    
     void WinOrLose() {
@@ -1544,8 +1542,8 @@ public class GameManager : MonoBehaviour {
         // Each shot left gives 1000 points and a bonus bubble effect. Each second left on a timer
         // mission gives 300. For example, 4 shots give +4000, and 12 seconds give +3600.
         if (MissionData.m_type == MissionData.MissionType.SHOOT) {
-            int i = MissionData.mCount;
-            for (int k = 0; k < i; k++) {
+            int shotsLeft = MissionData.mCount;
+            for (int k = 0; k < shotsLeft; k++) {
                 gameUI.addScore(1000);
                 Bubble randBubble = NGUITools.AddChild(tailEffectPanle, bubblePrefab).GetComponent<Bubble>();
                 randBubble.GetRandomColor();
@@ -1801,21 +1799,21 @@ public class GameManager : MonoBehaviour {
         if (shooter_ori_num == 0) {
             shooter_ori_num = (int)shooter.type;
         }
-        shooter.setImg(21);
+        shooter.setImg((int)Bubble.Type.RAIN);
     }
 
     public void fireball() {
         if (shooter_ori_num == 0) {
             shooter_ori_num = (int)shooter.type;
         }
-        shooter.setImg(22);
+        shooter.setImg((int)Bubble.Type.FIRE);
     }
 
     public void thunder() {
         if (shooter_ori_num == 0) {
             shooter_ori_num = (int)shooter.type;
         }
-        shooter.setImg(23);
+        shooter.setImg((int)Bubble.Type.THUNDER);
     }
     // 남은 시간을 알려줌
     public void timeLeft(int t){
@@ -1847,16 +1845,15 @@ public class GameManager : MonoBehaviour {
                 if(!obj.name.Equals("tail(Clone)") && !obj.name.Equals("bugPrefab(Clone)")){
 		            TweenPosition tp;
 		            if(obj.GetComponent<TweenPosition>() != null){
-		                tp = obj.gameObject.GetComponent<TweenPosition>();
+		                tp = obj.GetComponent<TweenPosition>();
 		            }else {
-		                tp = obj.gameObject.AddComponent<TweenPosition>();
+		                tp = obj.AddComponent<TweenPosition>();
 		            }
-		            tp.from = obj.gameObject.transform.localPosition;
+		            tp.from = obj.transform.localPosition;
 		            tp.to = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y - rectDis, 0);
                     // Tween time scales with distance at 150 units per second. For example, a 300
                     // drop takes 2 s.
-                    float dd = Vector3.Distance(tp.from, tp.to) / 150f;
-		            tp.duration = dd;
+		            tp.duration = Vector3.Distance(tp.from, tp.to) / 150f;
 		            tp.enabled = true;
 		            tp.ResetToBeginning();
                 }
@@ -1866,9 +1863,9 @@ public class GameManager : MonoBehaviour {
 	void endLineMove(Vector3 toPos, GameObject obj){
 		TweenPosition tp;
 		if(obj.GetComponent<TweenPosition>() != null){
-			tp = obj.gameObject.GetComponent<TweenPosition>();
+			tp = obj.GetComponent<TweenPosition>();
 		}else {
-			tp = obj.gameObject.AddComponent<TweenPosition>();
+			tp = obj.AddComponent<TweenPosition>();
 			// The callback is wired only when the tween is first added. endMove then clears
 			// isCollCheck, which blocks input until the end line finishes moving.
 			tp.eventReceiver = this.gameObject;
@@ -1877,8 +1874,7 @@ public class GameManager : MonoBehaviour {
 		
 		tp.from = obj.transform.localPosition;
 		tp.to = toPos;
-        float dd = Vector3.Distance(tp.from, tp.to) / 150f;
-		tp.duration = dd;
+		tp.duration = Vector3.Distance(tp.from, tp.to) / 150f;
 		tp.enabled = true;
 		tp.ResetToBeginning();
 		isCollCheck = true;
@@ -1889,8 +1885,7 @@ public class GameManager : MonoBehaviour {
 	}
 
     void setTailEffect (GameObject b) {
-        GameObject i = NGUITools.AddChild(tailEffectPanle, tailEffect);
-        i.GetComponent<TailEffet>().setTailEffect(b, tailEndPoint);
+        NGUITools.AddChild(tailEffectPanle, tailEffect).GetComponent<TailEffet>().setTailEffect(b, tailEndPoint);
         
     }
 
@@ -1921,7 +1916,7 @@ public class GameManager : MonoBehaviour {
         }
     }
 
-    public void endTailEffect(GameObject tw) {
+    public void endTailEffect(GameObject tail) {
         tailRemoveCount--;
         // The third finished tail triggers gameUI.shoot, unless the game has ended or a bug was
         // saved. The first finished tails keep playing their animation for 1.05 s.
@@ -1932,12 +1927,12 @@ public class GameManager : MonoBehaviour {
             tailRemoveCount = 3;
         }
         if (tailRemoveCount >= 2) {
-            tw.SendMessage("onAnim");
-            Destroy(tw.GetComponent<Rigidbody2D>());
-            Destroy(tw.gameObject,1.05f);
+            tail.SendMessage("onAnim");
+            Destroy(tail.GetComponent<Rigidbody2D>());
+            Destroy(tail,1.05f);
         }else {
-            Destroy(tw.GetComponent<Rigidbody2D>());
-            Destroy(tw.gameObject);
+            Destroy(tail.GetComponent<Rigidbody2D>());
+            Destroy(tail);
         }
     }
 
