@@ -114,7 +114,7 @@ public class Bubble : MonoBehaviour
 		
 			type = Type.Null;
 
-			num = 10;
+			num = (int)Type.Null;
 		}
 
 
@@ -373,21 +373,21 @@ public class Bubble : MonoBehaviour
 		get; set;
 	} //None
 
-	public static Type CharToType (int ch)
+	public static Type CharToType (int code)
 	{
 		
 		// Values from 0 to 199 and from 1000 up are cast directly, so the 101-108 branch below is
 		// never reached. Unlisted values become undefined enum values.
-		if (ch >= 1000)
-			return (Type)ch;
+		if (code >= 1000)
+			return (Type)code;
 		
 			
-		if(ch >= 0 && ch <= 199)
-			return (Type)ch;
+		if(code >= 0 && code <= 199)
+			return (Type)code;
 		
-		if (ch > 100 && ch < 109) {
+		if (code > 100 && code < 109) {
 			
-			return (Type)(ch - 100);
+			return (Type)(code - 100);
 		}
 
 		return Type.None;
@@ -445,23 +445,23 @@ public class Bubble : MonoBehaviour
 			return;
 
 		pos_ori = this.gameObject.transform.localPosition;
-		int damage = 20;
+		int offset = 20;
 
 		Vector3 posTo = pos_ori;
 
 		//6방위
 		if (num == 1)
-			posTo += new Vector3 (-damage, +damage, 0f);
+			posTo += new Vector3 (-offset, +offset, 0f);
 		if (num == 2)
-			posTo += new Vector3 (+damage, +damage, 0f);
+			posTo += new Vector3 (+offset, +offset, 0f);
 		if (num == 3)
-			posTo += new Vector3 (+damage, 0f, 0f);
+			posTo += new Vector3 (+offset, 0f, 0f);
 		if (num == 4)
-			posTo += new Vector3 (+damage, -damage, 0f);
+			posTo += new Vector3 (+offset, -offset, 0f);
 		if (num == 5)
-			posTo += new Vector3 (-damage, -damage, 0f);
+			posTo += new Vector3 (-offset, -offset, 0f);
 		if (num == 6)
-			posTo += new Vector3 (-damage, 0f, 0f);
+			posTo += new Vector3 (-offset, 0f, 0f);
 
 		TweenScale tscale = this.gameObject.AddComponent<TweenScale> ();
 		tscale.from = new Vector3 (1, 1, 1);
@@ -527,17 +527,17 @@ public class Bubble : MonoBehaviour
 		
 		// Velocity is 20-29, and its parity picks left or right. The same value sets the flight
 		// time, for example 24/80 = 0.3s.
-		int previous_velocity = Random.Range (20, 30);
+		int velocity = Random.Range (20, 30);
 		
-		if (previous_velocity % 2 == 0) {
+		if (velocity % 2 == 0) {
 		
-			this.gameObject.AddComponent<Rigidbody2D>().AddForce ((Vector2.right + Vector2.up * 3) * previous_velocity);
+			this.gameObject.AddComponent<Rigidbody2D>().AddForce ((Vector2.right + Vector2.up * 3) * velocity);
 		} else {
-			this.gameObject.AddComponent<Rigidbody2D>().AddForce ((Vector2.left + Vector2.up * 3) * previous_velocity);
+			this.gameObject.AddComponent<Rigidbody2D>().AddForce ((Vector2.left + Vector2.up * 3) * velocity);
 		}
 		
 		this.gameObject.GetComponent<Rigidbody2D>().gravityScale = 0.6f;
-		StartCoroutine (moveItemBubble (previous_velocity));
+		StartCoroutine (moveItemBubble (velocity));
 	}
 
 	IEnumerator moveItemBubble (float delay)
@@ -606,7 +606,7 @@ public class Bubble : MonoBehaviour
 		if (imgNum == 5) {
 			imgNum = 0;
 			slimeMotionImg.enabled = false;
-			setImg (18);
+			setImg ((int)Type.SLIME);
 		} else {
 			slimeMotionImg.enabled = true;
 			slimeMotionImg.spriteName = "bubble_19_" + imgNum;

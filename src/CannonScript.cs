@@ -24,7 +24,7 @@ public class CannonScript : MonoBehaviour
 	/// Vertical offset from dot space to bubble space in the collision test; isBattle raises it to
 	/// 520.
 	/// </summary>
-	float yp = 320;
+	float yOffset = 320;
 
 
 	void Start ()
@@ -65,7 +65,7 @@ public class CannonScript : MonoBehaviour
 	}
 	public void isBattle()
 	{
-		yp = 520;
+		yOffset = 520;
 	}
 
 	public void setPointImg(int num)
@@ -125,13 +125,13 @@ public class CannonScript : MonoBehaviour
 				}
 				if(posX < G.minX)
 				{
-					tempX = -G.maxX - (posX+G.maxX);
+					tempX = G.minX - (posX-G.minX);
 					posY -= 5 * Mathf.Sin (curRadian);
 				}
 				points[i].transform.localPosition = new Vector3 (tempX, posY, 0);
-				// Tests a point shifted down by yp plus ms, e.g. 320+100 = 420, or 370 with the
+				// Tests a point shifted down by yOffset plus ms, e.g. 320+100 = 420, or 370 with the
 				// guide item.
-				if (IsCollidingOthers (new Vector3(tempX, posY-yp - ms), 0.8f))
+				if (IsCollidingOthers (new Vector3(tempX, posY-yOffset - ms), 0.8f))
 				{
 					isCheck = true;
 					points[i].spriteName = "ingame_line_2";
@@ -151,9 +151,9 @@ public class CannonScript : MonoBehaviour
 	/// Returns true at the first occupied cell within range; empty cells are skipped.
 	/// </summary>
 	public  bool IsCollidingOthers(Vector3 shooterPosition, float epsilon) {
-		for(int totalBubbleCount = G.rows-1; totalBubbleCount >= 0; totalBubbleCount--) {
+		for(int row = G.rows-1; row >= 0; row--) {
 			for (int i = 0; i < G.cols; i++) {
-				var item = _grid.Get(totalBubbleCount, i);
+				var item = _grid.Get(row, i);
 				if(item != null) {
 					var bubblePosition = item.transform.localPosition;
 					if (IsCloseEnough(shooterPosition, bubblePosition, epsilon ) ) {
@@ -168,10 +168,10 @@ public class CannonScript : MonoBehaviour
 	
 	private bool IsCloseEnough(Vector3 pos1, Vector3 pos2, float collisionEpsilon)
 	{
-		var a = pos1.x - pos2.x;
+		var dx = pos1.x - pos2.x;
 		// Shifts the comparison a further 70 down in y.
-		var b = pos1.y - pos2.y - 70;
-		var distSq = a * a + b * b;
+		var dy = pos1.y - pos2.y - 70;
+		var distSq = dx * dx + dy * dy;
 		// Squared comparison: a hit means distance at most 2*G.radius*epsilon.
 		var radSq = 2 * G.radius * collisionEpsilon * (2 * G.radius * collisionEpsilon);
 		
@@ -181,9 +181,9 @@ public class CannonScript : MonoBehaviour
 		return false;
 	}
 
-	public void SetActiveLine(bool tmp)
+	public void SetActiveLine(bool active)
 	{
-		gameObject.SetActive (tmp);
+		gameObject.SetActive (active);
 	}
 
 	public bool GuideItemCheck()

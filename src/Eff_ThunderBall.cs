@@ -30,8 +30,7 @@ public class Eff_ThunderBall : MonoBehaviour{
 	
 	void init(){
 		// The int Range excludes its maximum, so this gives 0.0 to 1.9 s.
-		float tim = Random.Range(0, 20)/10f;
-		Invoke("change000", tim);
+		Invoke("change000", Random.Range(0, 20)/10f);
 	}
 	
 	void change000(){

@@ -10,8 +10,8 @@ public class EffectHole : MonoBehaviour {
 
     private GameObject effect;
     public GameObject[] holeEffect;
-	private GameObject tmpObj;
-	private Vector3 positionY;
+	private GameObject spawnedEffect;
+	private Vector3 restPosition;
 	private static Dictionary<string, int> qa;
 
 	float yScale = 1.2f;
@@ -39,22 +39,22 @@ public class EffectHole : MonoBehaviour {
 				///// SOUND
 				
 				effect = gameObject.transform.FindChild("Effect").gameObject;
-				tmpObj = NGUITools.AddChild(gameObject, holeEffect[type]);
-				tmpObj.transform.localScale = new Vector3(0.5f, 0.5f, 0.5F);
+				spawnedEffect = NGUITools.AddChild(gameObject, holeEffect[type]);
+				spawnedEffect.transform.localScale = new Vector3(0.5f, 0.5f, 0.5F);
 				
 				// Holes named 0 and 4 tilt +16° with the effect offset left, 2 stays upright, and
 				// every other name tilts -16°.
 				if(objName.Equals("0") || objName.Equals("4")){
-					tmpObj.transform.localEulerAngles = new Vector3(0,0,16);
-					tmpObj.transform.localPosition = new Vector3(-5,0, -10);
+					spawnedEffect.transform.localEulerAngles = new Vector3(0,0,16);
+					spawnedEffect.transform.localPosition = new Vector3(-5,0, -10);
 				}else if(objName.Equals("2")){
-					tmpObj.transform.localPosition = new Vector3(5f,0, -10);
+					spawnedEffect.transform.localPosition = new Vector3(5f,0, -10);
 				}else{
-					tmpObj.transform.localEulerAngles = new Vector3(0,0,-16);
-					tmpObj.transform.localPosition = new Vector3(5f,0, -10);
+					spawnedEffect.transform.localEulerAngles = new Vector3(0,0,-16);
+					spawnedEffect.transform.localPosition = new Vector3(5f,0, -10);
 				}
 				
-				tmpObj.layer = LayerMask.NameToLayer("Shooter");
+				spawnedEffect.layer = LayerMask.NameToLayer("Shooter");
 				
 				effect.SetActive(true);
 				StartCoroutine(Delay());
@@ -91,7 +91,7 @@ public class EffectHole : MonoBehaviour {
 	public void setHoleScale(){
 		if(count == 0){
 			// Only a bounce's first call stores the rest position, so its second call returns to it.
-			positionY = this.transform.localPosition;
+			restPosition = this.transform.localPosition;
 		}
 		
 		// Old tweens are removed first so two tweens never drive the same transform.
@@ -105,13 +105,13 @@ public class EffectHole : MonoBehaviour {
 			ts.from = new Vector2(1, yScale);
 			ts.to = new Vector2(1, 1);
 			tp.from = this.transform.localPosition;
-			tp.to = positionY;
+			tp.to = restPosition;
 			tp.duration = duration;
 			ts.duration = duration;
 		}else{
 			ts.from = new Vector2(1, 1);
 			ts.to = new Vector2(1, yScale);
-			tp.from = positionY;
+			tp.from = restPosition;
 			tp.to = new Vector2(this.transform.localPosition.x, this.transform.localPosition.y + yPosition);
 			tp.duration = 0.2f;
 			ts.duration = 0.2f;

@@ -14,8 +14,7 @@ public class Effect_BallIce : MonoBehaviour {
 		texture.enabled = false;
 		
 		// The first flash is staggered from 0.0 to 17.9 s so ice effects don't play in sync.
-		float tim = Random.Range(0, 180)/10f;
-		Invoke("init", tim);
+		Invoke("init", Random.Range(0, 180)/10f);
 	}
 	
 	// Update is called once per frame
@@ -37,8 +36,7 @@ public class Effect_BallIce : MonoBehaviour {
 		if(textureNum >= tex.Count){
 			texture.enabled = false;
 			// Each later pause is 8.0 to 15.9 s.
-			float tim = 8 + Random.Range(0, 80)/10f;
-			Invoke("init", tim);
+			Invoke("init", 8 + Random.Range(0, 80)/10f);
 		}else{
 			texture.mainTexture = tex[textureNum];
 			Invoke("changeTexture", 0.1f);

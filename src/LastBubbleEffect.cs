@@ -34,11 +34,11 @@ public class LastBubbleEffect : MonoBehaviour
 		// Only the x part uses the angle; y is fixed at 2.3, and both are scaled by rand (70..99).
 		rigid.AddForce(new Vector2(initialVelocity * Mathf.Cos(initialAngle*Mathf.Deg2Rad),2.3f)*rand);
 		
-		float rand2 = 2f;
+		float torque = 2f;
 		// Spin direction depends on the parity of rand.
-		if(rand % 2 == 0) rand2 *= -1f;
+		if(rand % 2 == 0) torque *= -1f;
 		
-		rigid.AddTorque(rand2);
+		rigid.AddTorque(torque);
 		gameObject.GetComponent<CircleCollider2D>().enabled = true;
 		gameObject.layer = LayerMask.NameToLayer("bubble");
 	}
@@ -58,8 +58,7 @@ public class LastBubbleEffect : MonoBehaviour
 	
 	void delete(){
 		Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_chain"));
-		GameObject a = GameObject.Find("GameManager");
-		a.SendMessage("getScore",gameObject,SendMessageOptions.DontRequireReceiver);
+		GameObject.Find("GameManager").SendMessage("getScore",gameObject,SendMessageOptions.DontRequireReceiver);
 		Destroy(gameObject);
 	}
 	

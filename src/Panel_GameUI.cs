@@ -195,13 +195,13 @@ public class Panel_GameUI : MonoBehaviour {
         star_3_Point = int.Parse(stars[2].ToString());
 
         //set star point location
-        var star1_X = startPoint + barLength * ((float)star_1_Point / (float)star_3_Point);
+        var star1_X = startPoint + barLength * ((float)star_1_Point / star_3_Point);
         star_1.transform.localPosition = new Vector3(star1_X, star_1.transform.localPosition.y, 0);
 
-        var star2_X = startPoint + barLength*((float)star_2_Point / (float)star_3_Point);
+        var star2_X = startPoint + barLength*((float)star_2_Point / star_3_Point);
         star_2.transform.localPosition = new Vector3(star2_X, star_2.transform.localPosition.y, 0);
 
-        var star3_X = startPoint + barLength*((float)star_3_Point / (float)star_3_Point);
+        var star3_X = startPoint + barLength*((float)star_3_Point / star_3_Point);
         star_3.transform.localPosition = new Vector3(star3_X, star_3.transform.localPosition.y, 0);
 
         //mode setting
@@ -856,7 +856,7 @@ public class Panel_GameUI : MonoBehaviour {
 
     public void setShooterEyes(Finger f) {
         float x = 0;        
-        int minusInt = 1;
+        int sign = 1;
 
         if(Screen.width / 2 > f.x) {
             // The eye offset is the finger's distance from the screen centre, scaled to 768 *
@@ -868,16 +868,16 @@ public class Panel_GameUI : MonoBehaviour {
         }
 
         if(x < 0) {
-            minusInt = -1;
+            sign = -1;
         } else {
-            minusInt = 1;
+            sign = 1;
         }
 
         for(int i = 0; i < shooterEyes.Length; i++) {
 
             // The Y shift uses the size of x, so the eyes always move up by the same amount,
             // whichever side the finger is on.
-            shooterEyes[i].transform.localPosition = new Vector2(eyesX[i] + x, eyesY[i] + x * minusInt);
+            shooterEyes[i].transform.localPosition = new Vector2(eyesX[i] + x, eyesY[i] + x * sign);
         }
         var rad = Mathf.Atan2(shooter.transform.position.y - point.position.y, shooter.transform.position.x - point.position.x);
         // Turns radians into degrees. The -270 turns the sprites from their default upward pose to

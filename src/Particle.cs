@@ -24,8 +24,8 @@ public class Particle : MonoBehaviour
 	}
 	
 	void makeBubble(){
-		GameObject tailEffet = NGUITools.AddChild(gameObject,prefab);
-		tailEffet.transform.localPosition = new Vector3(x-350f*Vars.AppSize,-210f,0f);
+		GameObject bubble = NGUITools.AddChild(gameObject,prefab);
+		bubble.transform.localPosition = new Vector3(x-350f*Vars.AppSize,-210f,0f);
 		x += Random.Range(50,350);
 		// Wraps the spawn x across a band 760*AppSize wide, starting at -350*AppSize.
 		if(x > 760f*Vars.AppSize){

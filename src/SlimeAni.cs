@@ -41,7 +41,7 @@ public class SlimeAni : MonoBehaviour
 	}
 	
 	void removeEff(){
-		parent.setImg(18);
+		parent.setImg((int)Bubble.Type.SLIME);
 		Destroy(gameObject);
 	}
 }

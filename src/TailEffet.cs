@@ -44,7 +44,6 @@ public class TailEffet : MonoBehaviour
 	}
 	
 	public void setTailEffect(GameObject obj,GameObject point){
-		GameObject endPoint = point;
 		// rand 20..29 sets force size, left or right by parity, and the flight time rand/80 (0.25
 		// to 0.36 s).
 		int rand = Random.Range(20,30);
@@ -66,7 +65,7 @@ public class TailEffet : MonoBehaviour
 			gameObject.transform.localPosition = obj.transform.localPosition;
 		}
 		rigd.gravityScale = 0.6f;
-		StartCoroutine(onTailTween(rand,endPoint));
+		StartCoroutine(onTailTween(rand,point));
 	}
 	
 	IEnumerator onTailTween(float delay,GameObject tailEndPoint){

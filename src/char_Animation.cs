@@ -119,8 +119,8 @@ public class char_Animation : MonoBehaviour {
 	}
 	void hellowSound(){
 		// Range(0,4) gives 0 to 3, so the greeting plays on one call in four.
-		var randambool = UnityEngine.Random.Range (0, 4);
-		if(randambool == 2){
+		var ran = UnityEngine.Random.Range (0, 4);
+		if(ran == 2){
 			Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_char_hellow"));
 		}
 

@@ -62,15 +62,15 @@ public class clearEffect : MonoBehaviour
 		// A score of 0 shows an empty label.
 		if(num == 0)
 			txt.text = "";
-		TweenScale ts2 = txt.gameObject.AddComponent<TweenScale>();
+		TweenScale ts = txt.gameObject.AddComponent<TweenScale>();
 		// from and to are equal, so this tween only acts as a 0.7 s hold.
-		ts2.from = new Vector3(1.2f,1.2f);	
-		ts2.to = new Vector3(1.2f,1.2f);	
-		ts2.duration = .7f;
-		ts2.style = UITweener.Style.Once;
-		ts2.enabled = true;
-		ts2.eventReceiver = gameObject;
-		ts2.callWhenFinished = "labelScale";
+		ts.from = new Vector3(1.2f,1.2f);	
+		ts.to = new Vector3(1.2f,1.2f);	
+		ts.duration = .7f;
+		ts.style = UITweener.Style.Once;
+		ts.enabled = true;
+		ts.eventReceiver = gameObject;
+		ts.callWhenFinished = "labelScale";
 	}
 	
 	void removeEff(){

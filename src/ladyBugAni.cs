@@ -10,19 +10,19 @@ using UnityEngine;
 
 public class ladyBugAni : MonoBehaviour {
 	UISprite sprite;
-	float t = 0.1f;
+	float frameTimer = 0.1f;
 	int imgNum = 3;
 
 	bool isView = false;
 	float _shootingAngle = 0.0f;
 	Vector3		targetPosition = new Vector3(-336f, 635f, 0.0f);
 	bool		first = false;
-	float rand = 0f;
+	float baseSpeed = 0f;
 
 	float mindist;
 
 	Vector3 _velocity = Vector3.zero;
-	Vector3 tmp = Vector3.zero;
+	Vector3 prevPosition = Vector3.zero;
 	/// <summary>
 	/// Set while the heading is inside the 350–359 window, so one pass through the window counts
 	/// only once.
@@ -32,7 +32,7 @@ public class ladyBugAni : MonoBehaviour {
 	/// 0 while circling, and 1 once moveBug has taken over.
 	/// </summary>
 	int count = 0;
-	float tmpRand = 0.0f;
+	float speed = 0.0f;
 	
 	// Use this for initialization
 	void Start () {
@@ -45,7 +45,7 @@ public class ladyBugAni : MonoBehaviour {
 		isView = true;
 		GetComponent<TweenScale>().enabled = false;
 		// Angular speed in degrees per second; the int overload returns 110 to 149.
-		rand = Random.Range(110,150);
+		baseSpeed = Random.Range(110,150);
 	}
 	void init(){
 		Vector3 p = new Vector3 (-336f, 635f, 0.0f);
@@ -55,12 +55,11 @@ public class ladyBugAni : MonoBehaviour {
 			p = new Vector3(p.x * Vars.AppSize, p.y, 0f);
 		}
 
-		float num1=Mathf.Atan2(this.transform.localPosition.y - p.y, this.transform.localPosition.x - p.x);
-		// 57.29578 turns radians into degrees, and the +90 makes the sprite's local up axis point
-		// from the bug towards p.
-		float num2=57.29578f * num1;
+		float rad=Mathf.Atan2(this.transform.localPosition.y - p.y, this.transform.localPosition.x - p.x);
+		// The +90 makes the sprite's local up axis point from the bug towards p.
+		float angle=Mathf.Rad2Deg * rad;
 		
-		this.transform.localEulerAngles = new Vector3 (0, 0, num2+90);
+		this.transform.localEulerAngles = new Vector3 (0, 0, angle+90);
 		float d=Vector3.Distance(this.transform.localPosition,p);
 
 		TweenPosition tp=this.gameObject.AddComponent<TweenPosition> ();
@@ -87,10 +86,10 @@ public class ladyBugAni : MonoBehaviour {
 		
 		
 		// Counts down 0.1 s and then swaps between bug_3 and bug_4.
-		if(t>0){
-			t-=Time.deltaTime;
-			if(t<=0){
-				t=0.1f;
+		if(frameTimer>0){
+			frameTimer-=Time.deltaTime;
+			if(frameTimer<=0){
+				frameTimer=0.1f;
 				if(imgNum == 4){
 					imgNum = 3;
 					sprite.spriteName = "bug_3";
@@ -117,14 +116,14 @@ public class ladyBugAni : MonoBehaviour {
 			}
 		}
 
-		var num1=Mathf.Atan2 (this.transform.localPosition.y - targetPosition.y, this.transform.localPosition.x - targetPosition.x);
-		var num2=57.29578f * num1;
+		var rad=Mathf.Atan2 (this.transform.localPosition.y - targetPosition.y, this.transform.localPosition.x - targetPosition.x);
+		var angle=Mathf.Rad2Deg * rad;
 		
-		this.transform.localEulerAngles=new Vector3(0, 0, num2+90);
+		this.transform.localEulerAngles=new Vector3(0, 0, angle+90);
 		
-		// The step scales with deltaTime squared; with tmpRand 130 and deltaTime 0.02 the bug
+		// The step scales with deltaTime squared; with speed 130 and deltaTime 0.02 the bug
 		// moves 0.026 units.
-		this.transform.Translate(Vector2.up*tmpRand*0.5f*Time.deltaTime*Time.deltaTime);
+		this.transform.Translate(Vector2.up*speed*0.5f*Time.deltaTime*Time.deltaTime);
 		
 		// Only y is checked, so the flight ends at the target's height whatever x is.
 		if(this.transform.localPosition.y>=targetPosition.y) {
@@ -141,16 +140,15 @@ public class ladyBugAni : MonoBehaviour {
 
 		var dist = Vector3.Distance (this.transform.localPosition, Vector3.zero);
 
-		// Below the origin the speed rises by 10% of |x|; with rand 120 and x = -200 this gives
+		// Below the origin the speed rises by 10% of |x|; with baseSpeed 120 and x = -200 this gives
 		// 140.
 		if (this.transform.localPosition.y < 0) {
-			float abs = Mathf.Abs(this.transform.localPosition.x * 0.1f);
-			tmpRand = rand + abs;
+			speed = baseSpeed + Mathf.Abs(this.transform.localPosition.x * 0.1f);
 		} else {
-			tmpRand = rand;
+			speed = baseSpeed;
 		}
 
-		this.transform.RotateAround (Vector3.zero, Vector3.forward, tmpRand*Time.deltaTime);
+		this.transform.RotateAround (Vector3.zero, Vector3.forward, speed*Time.deltaTime);
 
 		// Nudges y back inside the ring when the bug is farther than G.maxX and pushes it out when it
 		// is within G.maxX/2.
@@ -168,11 +166,11 @@ public class ladyBugAni : MonoBehaviour {
 			}
 		}
 
-		// Points the bug along its travel since the step that stored tmp.
-		var num1=Mathf.Atan2 (this.transform.localPosition.y - tmp.y, this.transform.localPosition.x - tmp.x);
-		var num2=57.29578f * num1;
-		this.transform.localEulerAngles=new Vector3(0, 0, num2);
-		tmp = this.transform.localPosition;
+		// Points the bug along its travel since the step that stored prevPosition.
+		var rad=Mathf.Atan2 (this.transform.localPosition.y - prevPosition.y, this.transform.localPosition.x - prevPosition.x);
+		var angle=Mathf.Rad2Deg * rad;
+		this.transform.localEulerAngles=new Vector3(0, 0, angle);
+		prevPosition = this.transform.localPosition;
 
 		if (this.transform.localEulerAngles.z <= 359 && this.transform.localEulerAngles.z >= 350) {
 			if(!bIsRotation && count == 0){

@@ -6,11 +6,11 @@ using UnityEngine;
 
 public class particleScript : MonoBehaviour {
 
-	float ay=0.0f;
+	float speedY=0.0f;
 	float maxY=3.0f;
 	float addY=0.2f;
-	float s=0.0f;
-	float t=0f;
+	float scale=0.0f;
+	float lifeTime=0f;
 	UISprite sprite;
 
 	// Use this for initialization
@@ -18,16 +18,16 @@ public class particleScript : MonoBehaviour {
 		sprite = GetComponent<UISprite> ();
 		int r = Random.Range (1,101);
 
-		ay = 0.0f;
+		speedY = 0.0f;
 
 		r = Random.Range (1,9);
 		// r = 1–8 gives a scale from 0.367 to 0.833.
-		s = 0.3f + r/15f;
-		this.transform.localScale = new Vector3(s,s,1);
+		scale = 0.3f + r/15f;
+		this.transform.localScale = new Vector3(scale,scale,1);
 		
 		r = Random.Range (1,32);
 		// Lifetime is 0.625 to 4.375 s.
-		t = 4.5f - r/8f;
+		lifeTime = 4.5f - r/8f;
 		
 		r = Random.Range (1,16);
 		maxY = 3.0f + r/8f;
@@ -35,25 +35,25 @@ public class particleScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (t > 0) {
-			t-=Time.deltaTime;
+		if (lifeTime > 0) {
+			lifeTime-=Time.deltaTime;
 		} else {
 			Destroy(this.gameObject);
 			return;
 		}
 
-		this.transform.localPosition += new Vector3 (0,ay,0);
+		this.transform.localPosition += new Vector3 (0,speedY,0);
 
-		if(s>0){
-			s-=0.005f;
-			this.transform.localScale = new Vector3(s,s,1);
+		if(scale>0){
+			scale-=0.005f;
+			this.transform.localScale = new Vector3(scale,scale,1);
 		}
 
-		ay+=addY;
+		speedY+=addY;
 
 		// The speed grows by 0.2 per frame and, once it reaches 3, jumps to maxY.
-		if (ay>=3.0f) {
-			ay=maxY;
+		if (speedY>=3.0f) {
+			speedY=maxY;
 		}	
 	}
 
