@@ -99,7 +99,7 @@ public class MenuManager : MonoBehaviour {
 			if( i <= Vars.clearStage ) {
 				GameObject newBtn = NGUITools.AddChild( stageBtns, stageBtnPrefab );
 				newBtn.name = "stageBtn_" + (i+1);
-				newBtn.GetComponent<UISprite>().spriteName = setStageBtnImg(i+1);
+				newBtn.GetComponent<UISprite>().spriteName = getStageBtnImg(i+1);
 				newBtn.transform.localPosition = new Vector3( Util.btnPosX[i], Util.btnPosY[i], 0 );
 				newBtn.transform.FindChild("stageTxt").GetComponent<UILabel>().text =
 					i < 9 ? "0" + (i+1).ToString() : (i+1).ToString();
@@ -760,7 +760,7 @@ public class MenuManager : MonoBehaviour {
 	// -------------------------
 	// 부가 함수 
 	// ------------------------
-	private string setStageBtnImg( int stagenum ) {
+	private string getStageBtnImg( int stagenum ) {
 		string str = string.Empty;
 
 		if( stagenum < 27 ) {

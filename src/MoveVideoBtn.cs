@@ -26,9 +26,7 @@ public class MoveVideoBtn : MonoBehaviour
 		bottom = -(G.height/2f) - G.radius + 100f;
 		
 		fromPos = trans.localPosition;
-		float x = Random.Range(-250f,250f);
-		float yy= Random.Range(-250f,250f);
-		toPos = new Vector3(x,yy,0f);
+		toPos = new Vector3(Random.Range(-250f,250f),Random.Range(-250f,250f),0f);
 		
 		y=Random.Range(-1f,1f);
 	}
@@ -37,17 +35,17 @@ public class MoveVideoBtn : MonoBehaviour
 		// This yields one frame and then continues; it does not stop the coroutine.
 		if(gameObject.activeSelf == false) yield return null;
 		
-		int rand1 = 1;
-		int rand2 = 1;
+		int signX = 1;
+		int signY = 1;
 		
-		int rand3 = Random.Range(1,3);
-		if(rand3%2==0) rand1 *= -1;
+		int coin = Random.Range(1,3);
+		if(coin%2==0) signX *= -1;
 		
-		rand3 = Random.Range(1,3);
-		if(rand3%2==0) rand2 *= -1;
+		coin = Random.Range(1,3);
+		if(coin%2==0) signY *= -1;
 		
-		float randX = Random.Range(-150f,250f) * rand1;
-		float randY = Random.Range(-150f,250f) * rand2;
+		float randX = Random.Range(-150f,250f) * signX;
+		float randY = Random.Range(-150f,250f) * signY;
 		
 		// A step that would leave the bounds is mirrored, not clamped.
 		if(G.maxX <trans.localPosition.x+randX || G.minX >trans.localPosition.x+randX){
@@ -65,30 +63,29 @@ public class MoveVideoBtn : MonoBehaviour
 		// Each call schedules the next after its own tween ends, so the chain never stops on its
 		// own.
 		yield return new WaitForSeconds(delay+2f);
-		float rand = Random.Range(.5f,3f);
-		StartCoroutine(OnMove(rand));
+		StartCoroutine(OnMove(Random.Range(.5f,3f)));
 	}
 	
 	void Update(){
 		
 		// Within 10 units of the target, picks a new one and restarts the arc.
 		if(Vector3.Distance(trans.localPosition,toPos) <= 10f){
-			int rand1 = 1;
-			int rand2 = 1;
+			int signX = 1;
+			int signY = 1;
 			
-			int rand3 = Random.Range(1,3);
+			int coin = Random.Range(1,3);
 			// y bends the arc; its sign follows the same coin flip as the x direction.
 			y = Random.Range(0.1f,0.7f);
-			if(rand3%2==0) {
-				rand1 *= -1;
+			if(coin%2==0) {
+				signX *= -1;
 				y *= -1f;
 			}
 			
-			rand3 = Random.Range(1,3);
-			if(rand3%2==0) rand2 *= -1;
+			coin = Random.Range(1,3);
+			if(coin%2==0) signY *= -1;
 			
-			float randX = Random.Range(50f,250f) * rand1;
-			float randY = Random.Range(50f,250f) * rand2;
+			float randX = Random.Range(50f,250f) * signX;
+			float randY = Random.Range(50f,250f) * signY;
 			
 			if(G.maxX <trans.localPosition.x+randX || G.minX >trans.localPosition.x+randX){
 				randX *= -1f;

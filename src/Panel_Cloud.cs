@@ -15,13 +15,13 @@ public class Panel_Cloud : MonoBehaviour {
 	}
 	public void OnCloudEvent(){
 		setChild ();
-		float f = 650;
+		float targetX = 650;
 		for (int i = 0; i < childCount; i++) {
 			cloudTP[i].enabled = true;
 			// Flipping the sign each pass sends clouds alternately to -650 and 650, starting left.
-			f*=-1;
+			targetX*=-1;
 			cloudTP[i].from = cloudTP[i].transform.localPosition;
-			cloudTP[i].to = new Vector3(f,cloudTP[i].transform.localPosition.y,0f);
+			cloudTP[i].to = new Vector3(targetX,cloudTP[i].transform.localPosition.y,0f);
 			cloudTP[i].duration = 10f;
 			cloudTP[i].style = UITweener.Style.Once;
 			cloudTP[i].ResetToBeginning();

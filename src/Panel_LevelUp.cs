@@ -71,10 +71,10 @@ public class Panel_LevelUp : MonoBehaviour {
 		checkEnbledBomb (range);
 	}
 
-	void checkEnbledBomb( int num ){
-		// Walks slots 1 to num inclusive; slot 1 has no curPos sprite, so it is skipped there.
+	void checkEnbledBomb( int range ){
+		// Walks slots 1 to range inclusive; slot 1 has no curPos sprite, so it is skipped there.
 		// Each name must exist in the scene, or Find returns null and the call throws.
-		for(int i=1; i<num+1; i++){
+		for(int i=1; i<range+1; i++){
 			GameObject.Find("bomb_"+i).GetComponent<UISprite>().spriteName = "level_"+i;
 			if(i!=1){
 				GameObject.Find("curPos_"+i).GetComponent<UISprite>().spriteName = "level_number_" + i + "_on";

@@ -89,8 +89,7 @@ public class Panel_Treasure : MonoBehaviour {
 		// overwritten before openBox runs.
 		if (!isClick && obj.GetComponent<TreasureBoxShake>().enabled && !obj.GetComponent<TreasureBoxShake>().getOpenBox() ) {
 			box = obj;
-			GameObject effect = NGUITools.AddChild(panelTailEffect, keyEffect) ;
-			effect.GetComponent<TailEffet>().setTailEffect(keyUI, box);
+			NGUITools.AddChild(panelTailEffect, keyEffect).GetComponent<TailEffet>().setTailEffect(keyUI, box);
 			isClick = true;
 		}
 	}

@@ -341,11 +341,11 @@ public class Panel_roullet : MonoBehaviour {
 		manager.SendMessage("closeGiftPopup");
 	}
 	
-	public void onGiftPopup (string itemno) {
+	public void onGiftPopup (string spriteName) {
 		giftItemimg.width = itemwidth;
 		giftItemimg.height = itemheight;
 		
-		giftItemimg.spriteName = itemno;
+		giftItemimg.spriteName = spriteName;
 		
 		manager.SendMessage("giftPopup");	
 	}

@@ -48,12 +48,12 @@ public class Panel_stageSelect : MonoBehaviour {
 		
 		// Element 2 of the mission JSON picks the goal text. Any value other than CLEAR or BUG
 		// keeps the key from the last stage shown.
-		LitJson.JsonData itemData = LitJson.JsonMapper.ToObject(Levels.mission);
+		LitJson.JsonData missionData = LitJson.JsonMapper.ToObject(Levels.mission);
 		
-		if(itemData[2].ToString().Equals("CLEAR")){
+		if(missionData[2].ToString().Equals("CLEAR")){
 			goalScript.GetComponent<UILocalize>().key = "goalScript_2";
 			goalScript.GetComponent<UILocalize>().Localize();
-		}else if(itemData[2].ToString().Equals("BUG")){
+		}else if(missionData[2].ToString().Equals("BUG")){
 			goalScript.GetComponent<UILocalize>().key = "goalScript_1";
 			goalScript.GetComponent<UILocalize>().Localize();
 		}

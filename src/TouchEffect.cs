@@ -16,10 +16,10 @@ public class TouchEffect : UIDragScrollView
 			// into stage-button space.
 			realWorldPos.y = (realWorldPos.y+640f - scrollView.transform.localPosition.y) / Vars.AppSize;
 			
-			GameObject a = NGUITools.AddChild(stageBtns,point);
-			a.transform.localPosition = new Vector3(realWorldPos.x,realWorldPos.y,0f);
-			a.transform.localScale = new Vector3(64f,64f,0f);
-			a.layer = LayerMask.NameToLayer("UI");
+			GameObject newPoint = NGUITools.AddChild(stageBtns,point);
+			newPoint.transform.localPosition = new Vector3(realWorldPos.x,realWorldPos.y,0f);
+			newPoint.transform.localScale = new Vector3(64f,64f,0f);
+			newPoint.layer = LayerMask.NameToLayer("UI");
 		}
     }
 }

@@ -108,8 +108,7 @@ public class TreasureBoxShake : MonoBehaviour
 		item = transform.GetChild(1).GetComponent<UISprite>();
 
 		// 1..10: values 7 to 10 give nothing (40%), 1 to 6 give an item.
-		int rand = Random.Range(1,11);
-		if(rand > 6){//40%
+		if(Random.Range(1,11) > 6){//40%
 			isBlank = true;
 		}else{
 			isBlank = false;
@@ -160,9 +159,9 @@ public class TreasureBoxShake : MonoBehaviour
 		tw.to = 1;
 		tw.duration = 0.2f;
 		//bomb
-		GameObject b = NGUITools.AddChild(gameObject,bombEffect);
-		b.GetComponent<CatBombReadyEffect>().delay = 0.4f;
-		b.transform.localScale = new Vector2(2f,2f);
+		GameObject bomb = NGUITools.AddChild(gameObject,bombEffect);
+		bomb.GetComponent<CatBombReadyEffect>().delay = 0.4f;
+		bomb.transform.localScale = new Vector2(2f,2f);
 	}
 	
 	/// <summary>

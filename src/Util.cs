@@ -153,109 +153,109 @@ public class Util : MonoBehaviour {
 	public static int getBombRange() {
 		// Bands of five levels: 0–4 give 1, 5–9 give 2, 15–19 give 4, 20 and up give 5. For
 		// example, level 7 gives 2, and a negative level gives 1.
-		int num = 0;
+		int range = 0;
 		if(Vars.bombLevel < 5)
-			num = 1;
+			range = 1;
 		else if(Vars.bombLevel < 10)
-			num = 2;
+			range = 2;
 		else if(Vars.bombLevel < 15)
-			num = 3;
+			range = 3;
 		else if(Vars.bombLevel < 20)
-			num = 4;
+			range = 4;
 		else
-			num = 5;
+			range = 5;
 
-		return num;
+		return range;
 	}
 	public static int getNeedSkullCount() {
 		// Cost of the next bomb level. Levels outside 0–19 fall through the switch and return 0,
 		// and levels 4 and 5 both cost 10.
-		int num = 0;
+		int count = 0;
 		switch(Vars.bombLevel)
 		{
 		case 0:
-			num = 1;
+			count = 1;
 			break;
 
 
 		case 1:
-			num = 2;
+			count = 2;
 			break;
 
 		case 2:
-			num = 5;
+			count = 5;
 			break;
 
 		case 3:
-			num = 7;
+			count = 7;
 			break;
 
 
 		case 4:
-			num = 10;
+			count = 10;
 			break;
 
 		case 5:
-			num = 10;
+			count = 10;
 			break;
 
 		case 6:
-			num = 12;
+			count = 12;
 			break;
 
 		case 7:
-			num = 14;
+			count = 14;
 			break;
 
 		case 8:
-			num = 16;
+			count = 16;
 			break;
 
 		case 9:
-			num = 17;
+			count = 17;
 			break;
 
 		case 10:
-			num = 20;
+			count = 20;
 			break;
 		case 11:
-			num = 25;
+			count = 25;
 			break;
 
 		case 12:
-			num = 30;
+			count = 30;
 			break;
 
 		case 13:
-			num = 32;
+			count = 32;
 			break;
 
 		case 14:
-			num = 34;
+			count = 34;
 			break;
 
 		case 15:
-			num = 36;
+			count = 36;
 			break;
 
 		case 16:
-			num = 38;
+			count = 38;
 			break;
 
 		case 17:
-			num = 40;
+			count = 40;
 			break;
 
 		case 18:
-			num = 40;
+			count = 40;
 			break;
 
 		case 19:
-			num = 45;
+			count = 45;
 			break;
 		}
 
-		return num;
+		return count;
 	}
 
 	public static string getBtnName(int max, Vector2 p) {
@@ -292,9 +292,7 @@ public class Util : MonoBehaviour {
 		int sec = curTime%60;
 		int min = curTime/60;
 
-		string result = string.Format("{0:0}:{1:00}", min, sec); 
-
-		return result;
+		return string.Format("{0:0}:{1:00}", min, sec);
 	}
 
 
@@ -329,9 +327,7 @@ public class Util : MonoBehaviour {
 	public static int curTimeToInt() {
 		// Seconds since a fixed UTC instant, cut to int; every stored charge time uses this scale.
 		var epoc = new DateTime(2015, 10, 01, 08, 0, 0, DateTimeKind.Utc);
-		int currentTime = (int)(DateTime.UtcNow - epoc).TotalSeconds;
-
-		return currentTime;
+		return (int)(DateTime.UtcNow - epoc).TotalSeconds;
 	}
 
 	public static void UseHeart() {
