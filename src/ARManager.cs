@@ -66,11 +66,10 @@ public class ARManager : MonoBehaviour {
 		// a finished frame.
 		yield return new WaitForEndOfFrame();
 		
-		Camera camOV = OVcamera;
 		RenderTexture currentRT = RenderTexture.active;
-		RenderTexture.active = camOV.targetTexture;
+		RenderTexture.active = OVcamera.targetTexture;
 		
-		camOV.Render();
+		OVcamera.Render();
 		
 		Texture2D imageOverview = new Texture2D(width, height, TextureFormat.RGB24, false);
 		// Reads the full screen size taken in Start. This assumes the camera target matches the
@@ -83,7 +82,7 @@ public class ARManager : MonoBehaviour {
 		var bytes = imageOverview.EncodeToPNG();
 		Destroy(imageOverview);
 		
-		string filename = fileName(Convert.ToInt32(width), Convert.ToInt32(height));
+		string filename = fileName(width, height);
 
 		// Fixed path on Android shared storage, which needs storage write permission on the
 		// device.
@@ -126,7 +125,7 @@ public class ARManager : MonoBehaviour {
 			
 			// Scaling steps one offset per frame in the pinch direction. Scaling up stops once x
 			// passes about 4, and scaling down stops at 2.
-			if(Vector2.Distance((Vector2)Input.GetTouch(0).position, (Vector2)Input.GetTouch(1).position) > initTouchDist)
+			if(Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position) > lastTouchDist)
 			{
 				if (character.transform.localScale.x <= 4.0f) {
 
@@ -134,7 +133,7 @@ public class ARManager : MonoBehaviour {
 				}
 			}
 			
-			else if(Vector2.Distance((Vector2)Input.GetTouch(0).position, (Vector2)Input.GetTouch(1).position) < initTouchDist)
+			else if(Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position) < lastTouchDist)
 			{
 				if (character.transform.localScale.x > 2.0f) {
 
@@ -143,18 +142,18 @@ public class ARManager : MonoBehaviour {
 				}
 			}
 			
-			initTouchDist = Vector2.Distance((Vector2)Input.GetTouch(0).position, (Vector2)Input.GetTouch(1).position);
+			lastTouchDist = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
 			
 			// Records the finger distance once per pinch. It is reset to 0 whenever fewer than two
 			// touches are down.
 			if (startTouchDist == 0) //한번만 호출되게.
 			{
-				startTouchDist = Vector2.Distance((Vector2)Input.GetTouch(0).position, (Vector2)Input.GetTouch(1).position);
+				startTouchDist = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
 			}
 			
 			// The step grows with spread. For example, a start distance of 100 and a current
 			// distance of 200 give 200/100/10 = 0.2 per frame.
-			offset = initTouchDist / startTouchDist / 10;
+			offset = lastTouchDist / startTouchDist / 10;
 			
 		}
 		
@@ -177,7 +176,7 @@ public class ARManager : MonoBehaviour {
 					{
 						// Keeps the grab offset so the character does not jump to the cursor when
 						// a drag begins.
-						der = character.transform.position - OVcamera.ScreenToWorldPoint(Input.mousePosition);
+						dragOffset = character.transform.position - OVcamera.ScreenToWorldPoint(Input.mousePosition);
 						characterSelect = true;
 					}
 				}
@@ -185,7 +184,7 @@ public class ARManager : MonoBehaviour {
 			
 			if (Input.GetMouseButton(0) && characterSelect) { 
 				mousePos = OVcamera.ScreenToWorldPoint(Input.mousePosition);
-				character.transform.position = new Vector2(mousePos.x + der.x, mousePos.y + der.y);
+				character.transform.position = new Vector2(mousePos.x + dragOffset.x, mousePos.y + dragOffset.y);
 			}
 			
 			if(Input.GetMouseButtonUp(0))
@@ -233,11 +232,11 @@ public class ARManager : MonoBehaviour {
 	Vector3 startPos;        //cursourPoint
 	Vector3 mousePos;
 
-	Vector3 der;
+	Vector3 dragOffset;
 
 	bool characterSelect;
 
-	float initTouchDist;
+	float lastTouchDist;
 	float startTouchDist;
 	
 	float offset;

@@ -29,10 +29,10 @@ public class Panel_PlayVideo : MonoBehaviour {
 		gameObject.SetActive(false);
 	}
 	
-	void IsPlay(string a)
+	void IsPlay(string answer)
 	{
 		// Both answers close the panel the same way.
-		if (a.Equals("1")){//yes
+		if (answer.Equals("1")){//yes
 			closeItem();
 		}else{//NO
 			closeItem();

@@ -35,12 +35,12 @@ public class Panel_pause : MonoBehaviour {
 		// they will not match Vars.
 		if (Vars.snd == 1) {
 			sndImg.spriteName = "pause_soundfx_on";
-			sndImgIcon.transform.localPosition = (Vector2)new Vector2(33,0);
+			sndImgIcon.transform.localPosition = new Vector2(33,0);
 		}
 
 		if (Vars.bgm == 1) {
 			bgmImg.spriteName = "pause_soundbg_on";
-			bgmImgIcon.transform.localPosition = (Vector2)new Vector2(33,0);
+			bgmImgIcon.transform.localPosition = new Vector2(33,0);
 		}
 	}
 
@@ -179,11 +179,11 @@ public class Panel_pause : MonoBehaviour {
 		if (Vars.snd == 1) {
 			sndImg.spriteName = "pause_sound_off";
 			// The icon x position tracks the switch: -33 is off and 33 is on.
-			sndImgIcon.transform.localPosition = (Vector2)new Vector2(-33,0);
+			sndImgIcon.transform.localPosition = new Vector2(-33,0);
 			Vars.snd = 0;
 		} else {
 			sndImg.spriteName = "pause_soundfx_on";
-			sndImgIcon.transform.localPosition = (Vector2)new Vector2(33,0);
+			sndImgIcon.transform.localPosition = new Vector2(33,0);
 			Vars.snd = 1;
 		}
 		// Saved right away so the setting persists even if the game is killed while paused.
@@ -196,12 +196,12 @@ public class Panel_pause : MonoBehaviour {
 		obj.GetComponent<Animation> ().Play ("btnAnim");
 		if (Vars.bgm == 1) {
 			bgmImg.spriteName = "pause_sound_off";
-			bgmImgIcon.transform.localPosition = (Vector2)new Vector2(-33,0);
+			bgmImgIcon.transform.localPosition = new Vector2(-33,0);
 			Vars.bgm = 0;
 		} else {
 			// bgm uses the same 1/0 scheme as snd, with its own on sprite but the same off sprite.
 			bgmImg.spriteName = "pause_soundbg_on";
-			bgmImgIcon.transform.localPosition = (Vector2)new Vector2(33,0);
+			bgmImgIcon.transform.localPosition = new Vector2(33,0);
 			Vars.bgm = 1;
 		}
 		PlayerPrefs.SetInt ("bgm", Vars.bgm);

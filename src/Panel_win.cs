@@ -171,8 +171,8 @@ public class Panel_win : MonoBehaviour {
 	void next(){
 		Singleton<AudioManager>.Instance.Play(Vars.sound.getSnd("snd_btn"), 0.5f);
 		
-		// Stage 270 has no next stage, so repayStage is left as it is there.
-		if(Vars.stage != 270){
+		// The last stage has no next stage, so repayStage is left as it is there.
+		if(Vars.stage != Vars.totalStage){
 			Vars.repayStage = Vars.stage +1;
 		}
 		
